@@ -1,0 +1,821 @@
+using System;
+using System.IO;
+using System.Linq;
+
+using System.Text;
+using System.Windows.Forms;
+
+
+using Aspose.Email.Mapi;
+
+using Microsoft.Exchange.WebServices.Data;
+using Microsoft.Win32;
+using System.ComponentModel;
+using Aspose.Email;
+
+
+using System.Reflection;
+using System.Management;
+using BrightIdeasSoftware;
+
+namespace QuabeNex
+{
+    public partial class Form1 : Form
+    {
+
+        /// <summary>
+        /// BackgroundWorker DoWork handler, so it runs off the UI thread. Every change to a control
+        /// goes through Invoke when InvokeRequired is true. Any exception escaping the per-folder
+        /// work lands in the empty catch at the end, so the worker finishes silently.
+        /// </summary>
+        private void ConvertFolders(object sender, DoWorkEventArgs e)
+        {
+            // Without a mailbox connection nothing is converted, no finish page is written and the
+            // folder tree is not re-enabled here.
+            if (exchangeService == null)
+            {
+                return;
+            }
+
+            try
+            {
+                // A marquee is shown until the first folder with files sets a real maximum.
+                if (folderTree.InvokeRequired)
+                {
+                    folderTree.Invoke(new MethodInvoker(SetProgressMarqueeStyle));
+                }
+                else
+                {
+                    progressForm.ProgressStyle = ProgressBarStyle.Marquee;
+                }
+
+                // Only ticked nodes are converted. The node's FullPath is used both as the local
+                // directory to read and, once cleaned, as the mailbox folder path.
+                foreach (clsFolderList item in folderEntries)
+                {
+                    if (item.TreeNode.Checked)
+                    {
+                        string folderPath = "";
+                        folderPath = item.TreeNode.FullPath;
+                        // The lastError text is stripped from the tree path before it is resolved
+                        // as a mailbox folder path. The raw FullPath is still used for
+                        // DirectoryInfo.
+                        string cleanPath = folderPath.Replace(lastError, "");
+                        // The folder resolved here receives everything that falls through to the
+                        // mail branch. Contacts, calendar entries and tasks resolve their own
+                        // folders further down.
+                        currentFolder = InitFolderPathID(cleanPath, "");
+
+                        try
+                        {
+                            DirectoryInfo DIRxmail = new DirectoryInfo(item.TreeNode.FullPath);
+
+                            // GetFiles rereads the directory on every call. The count includes
+                            // files of every extension, so the progress maximum can exceed the
+                            // number of .dxl items converted.
+                            if (DIRxmail.GetFiles().Count() > 0)
+                            {
+                                int fileCount = DIRxmail.GetFiles().Count();
+
+                                MethodInvoker showFolder = delegate
+                                {
+                                    progressForm.ProgressMaximumValue = fileCount;
+                                    progressForm.prStatus = StringTable.StringTable.jTItiKpoW9(30224) + folderPath;
+                                };
+                                if (folderTree.InvokeRequired)
+                                {
+                                    folderTree.Invoke(showFolder);
+                                }
+                                else
+                                {
+                                    showFolder();
+                                }
+
+                                // Always true here because the check above already required at
+                                // least one file.
+                                if (fileCount > 0)
+                                {
+                                    // One counter per folder, shared by all item types. It drives
+                                    // both the progress bar and the 30-item limit, and restarts at
+                                    // zero for each ticked folder.
+                                    int value2 = 0;
+                                    foreach (FileInfo filee in DIRxmail.GetFiles())
+                                    {
+                                        string ext = filee.Extension;
+
+                                        // The comparison is case-sensitive, so a file ending in
+                                        // ".DXL" is skipped.
+                                        if (ext == ".dxl")
+                                        {
+                                            try
+                                            {
+                                                dxlfiledataobject dxlfilekdata = new dxlfiledataobject();
+                                                dxlfilekdata = bodyParser.TOEsLQIaE(filee.FullName);
+                                                if (dxlfilekdata != null)
+                                                {
+                                                    if (dxlfilekdata.dxldata.Count > 0)
+                                                    {
+                                                        try
+                                                        {
+                                                            // A document with no type is handled as "document"
+                                                            // and so reaches the mail branch.
+                                                            if (dxlfilekdata.doctype == null)
+                                                            {
+                                                                dxlfilekdata.doctype = "document";
+                                                            }
+
+                                                            // These types are skipped entirely and do not count
+                                                            // towards the 30-item limit. They are matched
+                                                            // case-insensitively, while the type tests below are
+                                                            // case-sensitive, so "Contact" would fall through to
+                                                            // the mail branch.
+                                                            if (dxlfilekdata.doctype != null && dxlfilekdata.doctype.ToLower() != "project" && dxlfilekdata.doctype.ToLower() != "resource" && 
+                                                                dxlfilekdata.doctype.ToLower() != "baseline" && dxlfilekdata.doctype.ToLower() != "proation" && dxlfilekdata.doctype.ToLower() != "workflow" && dxlfilekdata.doctype.ToLower() != "workflowtemplate")
+                                                            {
+                                                                if (dxlfilekdata.doctype == "contact" || dxlfilekdata.doctype == "address")
+                                                                {
+                                                                    // lastStatus remembers the last target path for
+                                                                    // typed items. The mailbox folder is resolved again
+                                                                    // only when the current path is not already a
+                                                                    // substring of it, which saves a lookup for every
+                                                                    // contact in the same folder.
+                                                                    string extctx = cleanPath + StringTable.StringTable.jTItiKpoW9(30266);
+                                                                    if (!lastStatus.ToLower().Contains(extctx.ToLower()))
+                                                                    {
+                                                                        lastStatus = lastStatus.Replace(lastError, "");
+                                                                        if (string.IsNullOrEmpty(lastStatus))
+                                                                        {
+                                                                            lastStatus = extctx;
+                                                                        }
+                                                                        // Contacts go into exchangeInbox. That field is only
+                                                                        // reassigned when the path check above fails, so it
+                                                                        // can still point at the folder chosen for an
+                                                                        // earlier source folder.
+                                                                        exchangeInbox = InitFolderPathID(lastStatus, "address");
+                                                                    }
+
+                                                                    // The counter is raised before the limit test. The
+                                                                    // 31st item of a folder stops the folder's file loop
+                                                                    // without being converted, and the next ticked
+                                                                    // folder still gets its own 30.
+                                                                    value2++;
+                                                                    // Only this exact activation value lifts the
+                                                                    // per-folder limit.
+                                                                    if (activationMessage != "needtoimportall")
+                                                                    {
+                                                                        if (value2 > 30)
+                                                                        {
+                                                                            break;
+                                                                        }
+                                                                    }
+                                                                    try
+                                                                    {
+                                                                        MapiContact contact = new MapiContact();
+
+                                                                        string contactName = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "displayname");
+                                                                        if (!string.IsNullOrEmpty(contactName))
+                                                                        {
+                                                                            contact.NameInfo.DisplayName = contactName;
+                                                                        }
+                                                                        string str2 = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "department");
+                                                                        string str3 = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "profession");
+                                                                        if (!string.IsNullOrEmpty(str2))
+                                                                        {
+                                                                            // ProfessionalInfo is replaced only when a
+                                                                            // department is present. The profession and the
+                                                                            // fields below it are then written onto whichever
+                                                                            // ProfessionalInfo the contact holds.
+                                                                            contact.ProfessionalInfo = new MapiContactProfessionalPropertySet(str2, str3);
+                                                                        }
+                                                                        if (string.IsNullOrEmpty(str3) == false)
+                                                                        {
+                                                                            contact.ProfessionalInfo.Profession = str3;
+                                                                        }
+                                                                        string str4 = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "organization");
+                                                                        if (!string.IsNullOrEmpty(str4))
+                                                                        {
+                                                                            // The "organization" value is stored as the
+                                                                            // department name.
+                                                                            contact.ProfessionalInfo.DepartmentName = str4;
+                                                                        }
+                                                                        string str5 = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "ofileu");
+                                                                        if (!string.IsNullOrEmpty(str5))
+                                                                        {
+                                                                            contact.ProfessionalInfo.OfficeLocation = str5;
+                                                                        }
+                                                                        string str6 = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "assistant");
+                                                                        if (!string.IsNullOrEmpty(str6))
+                                                                        {
+                                                                            contact.ProfessionalInfo.Assistant = str6;
+                                                                        }
+                                                                        string str7 = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "manager");
+                                                                        if (!string.IsNullOrEmpty(str7))
+                                                                        {
+                                                                            contact.ProfessionalInfo.ManagerName = str7;
+                                                                        }
+                                                                        string str8 = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "spouse");
+                                                                        if (!string.IsNullOrEmpty(str8))
+                                                                        {
+                                                                            contact.PersonalInfo.SpouseName = str8;
+                                                                        }
+                                                                        string str9 = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "ichildru");
+                                                                        if (!string.IsNullOrEmpty(str9))
+                                                                        {
+                                                                            // The split is on single spaces, so two spaces in a
+                                                                            // row give an empty entry. For example, "Ann  Bob"
+                                                                            // becomes ["Ann", "", "Bob"].
+                                                                            contact.PersonalInfo.Children = str9.Split(new char[] { ' ' });
+                                                                        }
+                                                                        string str10 = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "ophonenumber");
+                                                                        if (!string.IsNullOrEmpty(str10))
+                                                                        {
+                                                                            contact.Telephones.BusinessTelephoneNumber = str10;
+                                                                        }
+                                                                        string str11 = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "fax_number");
+                                                                        if (!string.IsNullOrEmpty(str11))
+                                                                        {
+                                                                            contact.ElectronicAddresses.BusinessFax.FaxNumber = str11;
+                                                                        }
+                                                                        string str12 = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "cellular");
+                                                                        if (!string.IsNullOrEmpty(str12))
+                                                                        {
+                                                                            contact.Telephones.MobileTelephoneNumber = str12;
+                                                                        }
+                                                                        string str13 = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "aphonenumber");
+                                                                        if (!string.IsNullOrEmpty(str13))
+                                                                        {
+                                                                            contact.Telephones.AssistantTelephoneNumber = str13;
+                                                                        }
+                                                                        string str14 = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "primary_phone");
+                                                                        if (!string.IsNullOrEmpty(str14))
+                                                                        {
+                                                                            contact.Telephones.PrimaryTelephoneNumber = str14;
+                                                                        }
+                                                                        string str15 = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "phonenumber");
+                                                                        if (!string.IsNullOrEmpty(str15))
+                                                                        {
+                                                                            // The "phonenumber" value is stored as the home fax
+                                                                            // number, not as a telephone.
+                                                                            contact.ElectronicAddresses.HomeFax.FaxNumber = str15;
+                                                                        }
+                                                                        string str16 = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "homepage");
+                                                                        if (!string.IsNullOrEmpty(str16))
+                                                                        {
+                                                                            contact.PersonalInfo.PersonalHomePage = str16;
+                                                                        }
+                                                                        string str17 = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "ozip");
+                                                                        if (!string.IsNullOrEmpty(str17))
+                                                                        {
+                                                                            contact.PhysicalAddresses.WorkAddress.PostalCode = str17;
+                                                                        }
+                                                                        string str18 = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "country");
+                                                                        if (!string.IsNullOrEmpty(str18))
+                                                                        {
+                                                                            contact.PhysicalAddresses.WorkAddress.Country = str18;
+                                                                        }
+                                                                        string str19 = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "ohzip");
+                                                                        if (!string.IsNullOrEmpty(str19))
+                                                                        {
+                                                                            contact.PhysicalAddresses.HomeAddress.PostalCode = str19;
+                                                                        }
+                                                                        string str20 = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "hcountry");
+                                                                        if (!string.IsNullOrEmpty(str20))
+                                                                        {
+                                                                            contact.PhysicalAddresses.HomeAddress.Country = str20;
+                                                                        }
+                                                                        string str22 = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "haddress");
+                                                                        if (!string.IsNullOrEmpty(str22))
+                                                                        {
+                                                                            contact.PhysicalAddresses.HomeAddress.Address = str22;
+                                                                        }
+                                                                        string str23 = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "fileunder");
+                                                                        if (!string.IsNullOrEmpty(str23))
+                                                                        {
+                                                                            contact.NameInfo.FileUnder = str23;
+                                                                        }
+                                                                        string str24 = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "xphoneumber");
+                                                                        if (!string.IsNullOrEmpty(str24))
+                                                                        {
+                                                                            contact.Telephones.Business2TelephoneNumber = str24;
+                                                                        }
+                                                                        string str25 = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "hphonenumber");
+                                                                        if (!string.IsNullOrEmpty(str25))
+                                                                        {
+                                                                            contact.Telephones.HomeTelephoneNumber = str25;
+                                                                        }
+                                                                        string str26 = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "h2phonenumber");
+                                                                        if (!string.IsNullOrEmpty(str26))
+                                                                        {
+                                                                            contact.Telephones.Home2TelephoneNumber = str26;
+                                                                        }
+                                                                        string str27 = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "pager");
+                                                                        if (!string.IsNullOrEmpty(str27))
+                                                                        {
+                                                                            contact.Telephones.PagerTelephoneNumber = str27;
+                                                                        }
+                                                                        string str29 = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "familyname");
+                                                                        if (!string.IsNullOrEmpty(str29))
+                                                                        {
+                                                                            contact.NameInfo.Surname = str29;
+                                                                        }
+                                                                        string str30 = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "initials");
+                                                                        if (!string.IsNullOrEmpty(str30))
+                                                                        {
+                                                                            contact.NameInfo.Initials = str30;
+                                                                        }
+
+                                                                        string str32 = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "ostreet");
+                                                                        if (!string.IsNullOrEmpty(str32))
+                                                                        {
+                                                                            contact.PhysicalAddresses.WorkAddress.Street = str32;
+                                                                        }
+
+                                                                        string str33 = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "ocity");
+                                                                        if (!string.IsNullOrEmpty(str33))
+                                                                        {
+                                                                            contact.PhysicalAddresses.WorkAddress.City = str33;
+                                                                        }
+
+                                                                        string str34 = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "ostate");
+                                                                        if (!string.IsNullOrEmpty(str34))
+                                                                        {
+                                                                            contact.PhysicalAddresses.WorkAddress.StateOrProvince = str34;
+                                                                        }
+
+                                                                        string str35 = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "hstreet");
+                                                                        if (!string.IsNullOrEmpty(str35))
+                                                                        {
+                                                                            contact.PhysicalAddresses.HomeAddress.Street = str35;
+                                                                        }
+
+                                                                        string str36 = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "hcity");
+                                                                        if (!string.IsNullOrEmpty(str36))
+                                                                        {
+                                                                            contact.PhysicalAddresses.HomeAddress.City = str36;
+                                                                        }
+
+                                                                        string str37 = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "hstate");
+                                                                        if (!string.IsNullOrEmpty(str37))
+                                                                        {
+                                                                            contact.PhysicalAddresses.HomeAddress.StateOrProvince = str37;
+                                                                        }
+
+                                                                        string str38 = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "nickname");
+                                                                        if (!string.IsNullOrEmpty(str38))
+                                                                        {
+                                                                            contact.NameInfo.Nickname = str38;
+                                                                        }
+
+                                                                        string str39 = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "oaddress");
+                                                                        if (!string.IsNullOrEmpty(str39))
+                                                                        {
+                                                                            contact.PhysicalAddresses.WorkAddress.Address = str39;
+                                                                        }
+
+                                                                        string str40 = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "middlename");
+                                                                        if (!string.IsNullOrEmpty(str40))
+                                                                        {
+                                                                            contact.NameInfo.MiddleName = str40;
+                                                                        }
+
+                                                                        string str41 = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "email");
+                                                                        if (!string.IsNullOrEmpty(str41))
+                                                                        {
+                                                                            // The same value serves as both the display name and
+                                                                            // the address.
+                                                                            contact.ElectronicAddresses.Email1.DisplayName = str41;
+                                                                            contact.ElectronicAddresses.Email1.EmailAddress = str41;
+                                                                        }
+
+                                                                        string str42 = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "bhomepgae");
+                                                                        if (!string.IsNullOrEmpty(str42))
+                                                                        {
+                                                                            contact.PersonalInfo.BusinessHomePage = str42;
+                                                                        }
+
+                                                                        string str43 = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "messageBodyText");
+                                                                        // The text is trimmed before the emptiness test, so
+                                                                        // a whitespace-only body is not stored.
+                                                                        str43 = str43.Trim();
+                                                                        if (!string.IsNullOrEmpty(str43))
+                                                                        {
+                                                                            // The body text goes through CleanHtmlText before it
+                                                                            // is stored.
+                                                                            contact.Body = CleanHtmlText(str43);
+                                                                        }
+
+                                                                        MapiContactEventPropertySet events = new MapiContactEventPropertySet();
+                                                                        try
+                                                                        {
+                                                                            string date1 = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "gotbday");
+                                                                            string date2 = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "wed_anniv");
+                                                                            // Each date is parsed separately with DateTime.Parse
+                                                                            // in the current culture. A date that fails to parse
+                                                                            // is left unset without affecting the other date or
+                                                                            // the contact.
+                                                                            if (date1 != null && date1.ToString() != "")
+                                                                            {
+                                                                                try
+                                                                                {
+                                                                                    events.Birthday = DateTime.Parse(date1);
+                                                                                }
+                                                                                catch (Exception)
+                                                                                {
+                                                                                }
+                                                                            }
+
+                                                                            if (date2 != null && date2.ToString() != "")
+                                                                            {
+                                                                                try
+                                                                                {
+                                                                                    events.WeddingAnniversary = DateTime.Parse(date2);
+                                                                                }
+                                                                                catch (Exception)
+                                                                                {
+                                                                                }
+                                                                            }
+                                                                        }
+                                                                        catch (Exception)
+                                                                        {
+                                                                        }
+
+                                                                        // Events are always assigned, even when neither date
+                                                                        // was set.
+                                                                        contact.Events = events;
+
+                                                                        // Without a resolved folder the contact is built but
+                                                                        // not saved, and the progress display still
+                                                                        // advances.
+                                                                        if (exchangeInbox != null)
+                                                                        {
+                                                                            n4IXPOR7TN(exchangeInbox.Id, contact);
+                                                                        }
+
+                                                                        MethodInvoker showContact = delegate
+                                                                        {
+                                                                            progressForm.ProgressValue = value2;
+                                                                            // The status line shows contact.Subject, not the
+                                                                            // display name set above.
+                                                                            progressForm.prStatus = "Processing: " + contact.Subject + " is being completed";
+                                                                        };
+                                                                        if (fromLabel.InvokeRequired)
+                                                                        {
+                                                                            fromLabel.Invoke(showContact);
+                                                                        }
+                                                                        else
+                                                                        {
+                                                                            showContact();
+                                                                        }
+                                                                    }
+                                                                    catch (Exception ex)
+                                                                    {
+                                                                        // A failing contact shows a dialog and the loop
+                                                                        // moves on. MessageBox.Show blocks this worker
+                                                                        // thread until the user dismisses it.
+                                                                        MessageBox.Show(ex.Message);
+                                                                    }
+                                                                }
+                                                                else if (dxlfilekdata.doctype == "event" || dxlfilekdata.doctype == "calendar")
+                                                                {
+                                                                    value2++;
+                                                                    if (activationMessage != "needtoimportall")
+                                                                    {
+                                                                        if (value2 > 30)
+                                                                        {
+                                                                            break;
+                                                                        }
+                                                                    }
+                                                                    // The limit check comes before the calendar folder
+                                                                    // is resolved, so a folder whose 31st item is a
+                                                                    // calendar entry may never resolve one.
+                                                                    string calendarpath = cleanPath + StringTable.StringTable.jTItiKpoW9(30324);
+
+                                                                    if (!lastStatus.ToLower().Contains(calendarpath.ToLower()))
+                                                                    {
+                                                                        // Unlike the contact branch, lastStatus is
+                                                                        // overwritten with the calendar path before
+                                                                        // lastError is stripped.
+                                                                        lastStatus = calendarpath;
+                                                                        lastStatus = lastStatus.Replace(lastError, "");
+                                                                        exchangeSentFolder = InitFolderPathID(lastStatus, "calendar");
+                                                                    }
+                                                                    try
+                                                                    {
+                                                                        MapiCalendar calendaritem = new MapiCalendar();
+
+                                                                        // Each field is set on its own. A start or end value
+                                                                        // that fails to parse leaves that date unset and the
+                                                                        // rest of the entry is still converted.
+                                                                        string startdate = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "from");
+                                                                        if (string.IsNullOrEmpty(startdate) == false)
+                                                                        {
+                                                                            try
+                                                                            {
+                                                                                calendaritem.StartDate = DateTime.Parse(startdate);
+                                                                            }
+                                                                            catch
+                                                                            {
+                                                                            }
+                                                                        }
+
+                                                                        string enddate = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "to");
+                                                                        if (string.IsNullOrEmpty(enddate) == false)
+                                                                        {
+                                                                            try
+                                                                            {
+                                                                                calendaritem.EndDate = DateTime.Parse(enddate);
+                                                                            }
+                                                                            catch
+                                                                            {
+                                                                            }
+                                                                        }
+
+                                                                        string busystatus = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "meeting_show_time_as");
+                                                                        if (!string.IsNullOrEmpty(busystatus))
+                                                                        {
+                                                                            try
+                                                                            {
+                                                                                // Any non-empty show-time-as value maps to Busy. The
+                                                                                // stored value itself is not inspected.
+                                                                                calendaritem.BusyStatus = MapiCalendarBusyStatus.Busy;
+                                                                            }
+                                                                            catch
+                                                                            {
+                                                                            }
+                                                                        }
+
+                                                                        string subject = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "subject");
+                                                                        if (!string.IsNullOrEmpty(subject))
+                                                                        {
+                                                                            try
+                                                                            {
+                                                                                calendaritem.Subject = subject;
+                                                                            }
+                                                                            catch
+                                                                            {
+                                                                            }
+                                                                        }
+
+                                                                        string BOARDROOM_NAME = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "location");
+                                                                        if (!string.IsNullOrEmpty(BOARDROOM_NAME))
+                                                                        {
+                                                                            try
+                                                                            {
+                                                                                calendaritem.Location = BOARDROOM_NAME;
+                                                                            }
+                                                                            catch
+                                                                            {
+                                                                            }
+                                                                        }
+
+                                                                        ApplyBodiesToCalendar(calendaritem, dxlfilekdata);
+
+                                                                        // Calendar entries are saved through
+                                                                        // exchangeSentFolder, which holds the folder
+                                                                        // resolved as "calendar" above.
+                                                                        if (exchangeSentFolder != null)
+                                                                        {
+                                                                            ExportAppointment(exchangeSentFolder.Id, calendaritem);
+                                                                        }
+
+                                                                        MethodInvoker showCalendar = delegate
+                                                                        {
+                                                                            progressForm.ProgressValue = value2;
+                                                                            progressForm.prStatus = "Processing: " + calendaritem.Subject + " is being completed";
+                                                                        };
+                                                                        if (fromLabel.InvokeRequired)
+                                                                        {
+                                                                            fromLabel.Invoke(showCalendar);
+                                                                        }
+                                                                        else
+                                                                        {
+                                                                            showCalendar();
+                                                                        }
+                                                                    }
+                                                                    catch
+                                                                    {
+                                                                    }
+                                                                }
+                                                                else if (dxlfilekdata.doctype == "task")
+                                                                {
+                                                                    value2++;
+                                                                    if (activationMessage != "needtoimportall")
+                                                                    {
+                                                                        if (value2 > 30)
+                                                                        {
+                                                                            break;
+                                                                        }
+                                                                    }
+
+                                                                    string taskpath = cleanPath + StringTable.StringTable.jTItiKpoW9(30346);
+
+                                                                    if (!lastStatus.ToLower().Contains(taskpath.ToLower()))
+                                                                    {
+                                                                        lastStatus = taskpath;
+                                                                        lastStatus = lastStatus.Replace(lastError, "");
+                                                                        // Tasks are saved through exchangeDraftsFolder,
+                                                                        // which holds the folder resolved as "task" above.
+                                                                        exchangeDraftsFolder = InitFolderPathID(lastStatus, "task");
+                                                                    }
+                                                                    try
+                                                                    {
+                                                                        MapiTask taskitem = new MapiTask();
+
+                                                                        string startdate = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "from");
+                                                                        if (string.IsNullOrEmpty(startdate) == false)
+                                                                        {
+                                                                            try
+                                                                            {
+                                                                                taskitem.StartDate = DateTime.Parse(startdate);
+                                                                            }
+                                                                            catch
+                                                                            {
+                                                                            }
+                                                                        }
+
+                                                                        // The "due" value becomes the task's due date, while
+                                                                        // the start date comes from "from", as it does for
+                                                                        // calendar entries.
+                                                                        string enddate = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "due");
+                                                                        if (string.IsNullOrEmpty(enddate) == false)
+                                                                        {
+                                                                            try
+                                                                            {
+                                                                                taskitem.DueDate = DateTime.Parse(enddate);
+                                                                            }
+                                                                            catch
+                                                                            {
+                                                                            }
+                                                                        }
+
+                                                                        string subject = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "subject");
+                                                                        if (!string.IsNullOrEmpty(subject))
+                                                                        {
+                                                                            try
+                                                                            {
+                                                                                taskitem.Subject = subject;
+                                                                            }
+                                                                            catch
+                                                                            {
+                                                                            }
+                                                                        }
+
+                                                                        ApplyBodiesToTask(taskitem, dxlfilekdata);
+
+                                                                        if (exchangeDraftsFolder != null)
+                                                                        {
+                                                                            ExportTask(exchangeDraftsFolder.Id, taskitem);
+                                                                        }
+
+                                                                        MethodInvoker showTask = delegate
+                                                                        {
+                                                                            progressForm.ProgressValue = value2;
+                                                                            progressForm.prStatus = "Processing: " + taskitem.Subject + " is being completed";
+                                                                        };
+                                                                        if (fromLabel.InvokeRequired)
+                                                                        {
+                                                                            fromLabel.Invoke(showTask);
+                                                                        }
+                                                                        else
+                                                                        {
+                                                                            showTask();
+                                                                        }
+                                                                    }
+                                                                    catch
+                                                                    {
+                                                                    }
+                                                                }
+                                                                else
+                                                                {
+                                                                    // Every other accepted type, including the defaulted
+                                                                    // "document", is treated as mail.
+                                                                    value2++;
+                                                                    if (activationMessage != "needtoimportall")
+                                                                    {
+                                                                        if (value2 > 30)
+                                                                        {
+                                                                            break;
+                                                                        }
+                                                                    }
+                                                                    // The temp file name comes from the per-folder
+                                                                    // counter, so the same names are reused in every
+                                                                    // folder. The path returned by ConvertToEml is the
+                                                                    // one loaded next.
+                                                                    string tempfile = Path.GetTempPath() + value2.ToString() + StringTable.StringTable.jTItiKpoW9(30422);
+                                                                    tempfile = ConvertToEml(tempfile, dxlfilekdata, false);
+                                                                    MailMessage msg = MailMessage.Load(tempfile);
+                                                                    // Unicode format is requested so that non-ASCII
+                                                                    // subjects and bodies survive the conversion.
+                                                                    MapiMessage message = MapiMessage.FromMailMessage(msg, MapiConversionOptions.UnicodeFormat);
+
+                                                                    // Bodies are applied after the conversion, so they
+                                                                    // replace whatever body the converted message
+                                                                    // carried.
+                                                                    ApplyBodiesToMessage(message, dxlfilekdata);
+                                                                    // Mail is saved into the folder resolved from the
+                                                                    // tree path at the top of this folder's loop.
+                                                                    if (currentFolder != null)
+                                                                    {
+                                                                        SaveMessageAsItem(currentFolder.Id, message);
+                                                                    }
+
+                                                                    MethodInvoker showMessage = delegate
+                                                                    {
+                                                                        progressForm.ProgressValue = value2;
+                                                                        progressForm.prStatus = "Processing: " + message.Subject + " is being completed";
+                                                                    };
+                                                                    if (fromLabel.InvokeRequired)
+                                                                    {
+                                                                        fromLabel.Invoke(showMessage);
+                                                                    }
+                                                                    else
+                                                                    {
+                                                                        showMessage();
+                                                                    }
+                                                                }
+                                                            }
+                                                        }
+                                                        catch
+                                                        {
+                                                        }
+                                                    }
+
+                                                    // Dropping the reference before the next file lets
+                                                    // the parsed document be collected while the loop
+                                                    // continues.
+                                                    dxlfilekdata = null;
+                                                }
+                                            }
+                                            catch (Exception ex)
+                                            {
+                                                // Failures in parsing or in the mail branch show a
+                                                // dialog and the loop continues with the next file.
+                                                // Failures inside the type branches are swallowed by
+                                                // the empty catch above.
+                                                MessageBox.Show(ex.Message);
+                                            }
+                                        }
+                                    }
+                                }
+                            }
+                        }
+                        catch
+                        {
+                        }
+                    }
+                }
+
+                // The finish page is written only after every ticked folder has been walked.
+                string previewPath = tempPath + StringTable.StringTable.jTItiKpoW9(28304);
+
+                // Any earlier page is removed first. The writer below also overwrites, since
+                // append is false.
+                if (File.Exists(previewPath))
+                {
+                    File.Delete(previewPath);
+                }
+
+                // Close and Dispose both run. The second call on an already closed writer has no
+                // further effect.
+                StreamWriter sw = new StreamWriter(previewPath, false, Encoding.UTF8);
+                try
+                {
+                    sw.Write(StringTable.StringTable.jTItiKpoW9(30682));
+                    sw.Close();
+                }
+                finally
+                {
+                    if (sw != null)
+                    {
+                        ((IDisposable)sw).Dispose();
+                    }
+                }
+
+                MethodInvoker showPreview = delegate
+                {
+                    // A failed write throws into the outer catch before this point, so this check
+                    // only guards the page being removed in between.
+                    if (previewPath != "" && File.Exists(previewPath))
+                    {
+                        webBrowser.Url = new Uri(previewPath);
+                    }
+
+                    // The tree is re-enabled only here, so an exception anywhere earlier in the
+                    // outer try leaves it disabled.
+                    folderTree.Enabled = true;
+                };
+                if (folderTree.InvokeRequired)
+                {
+                    folderTree.Invoke(showPreview);
+                }
+                else
+                {
+                    showPreview();
+                }
+            }
+            catch (Exception)
+            {
+            }
+        }
+    }
+}
