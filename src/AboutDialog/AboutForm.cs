@@ -122,6 +122,7 @@ namespace AboutDialog
 			this.registrationStatusLabel.Size = new System.Drawing.Size(88, 18);
 			this.registrationStatusLabel.TabIndex = 26;
 			this.registrationStatusLabel.Text = StringTable.StringTable.Get(32474);
+			this.registrationStatusLabel.Click += new System.EventHandler(this.ShowActivation_Click);
 			// 
 			// infoLabel
 			// 
@@ -132,6 +133,7 @@ namespace AboutDialog
 			this.infoLabel.Name = StringTable.StringTable.Get(17056);
 			this.infoLabel.Size = new System.Drawing.Size(0, 18);
 			this.infoLabel.TabIndex = 30;
+			this.infoLabel.Click += new System.EventHandler(this.ShowActivationAlternate_Click);
 			// 
 			// registrationGroupBox
 			// 

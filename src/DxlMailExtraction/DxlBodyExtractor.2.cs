@@ -6,7 +6,7 @@ namespace DxlMailExtraction
  /// Keeps no state of its own. Every CleanText call reads its pairs through Lookup and works only
  /// on the string it is given.
  /// </summary>
- internal class DxlBodyExtractor
+ internal partial class DxlBodyExtractor
  {
   /// <summary>
   /// Fetches a table entry by id on every call, with no caching here, so each CleanText run repeats
@@ -15,7 +15,7 @@ namespace DxlMailExtraction
   /// </summary>
   private static string Lookup(int id)
   {
-   return StringTable.StringTable.GetString(id);
+   return StringTable.StringTable.Get(id);
   }
 
   /// <summary>

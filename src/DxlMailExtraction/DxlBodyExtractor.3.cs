@@ -6,6 +6,7 @@ using QuabeNex;
 
 namespace DxlMailExtraction
 {
+    using StringTable = global::StringTable.StringTable;
     internal partial class DxlBodyExtractor
     {
 

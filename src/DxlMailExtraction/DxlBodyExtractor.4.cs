@@ -12,13 +12,6 @@ namespace DxlMailExtraction
     partial class DxlBodyExtractor
     {
         /// <summary>
-        /// Split separators used on decoded table rows; only the text before the first separator is
-        /// kept as the row value. If this is null or empty when a non-keyvalueview table row is
-        /// read, String.Split splits on whitespace instead.
-        /// </summary>
-        private string[] keywords;
-
-        /// <summary>
         /// Parses one exported document file into a dxlfiledataobject holding its doctype, the
         /// gathered field values in document order and any attachments from keyvalueview tables.
         /// Returns null if the XML fails to load or any step of the walk throws, so callers must

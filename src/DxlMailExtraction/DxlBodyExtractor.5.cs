@@ -7,6 +7,11 @@ namespace DxlMailExtraction
 {
     partial class DxlBodyExtractor
     {
+        /// <summary>
+        /// Split separators used on decoded table rows; only the text before the first separator is
+        /// kept as the row value. If this is null or empty when a non-keyvalueview table row is
+        /// read, String.Split splits on whitespace instead.
+        /// </summary>
         private string[] keywords;
         private List<string> collectedValues;
 
@@ -143,9 +148,6 @@ namespace DxlMailExtraction
                         catch { }
                     }
                     result = CleanText(result, "<");
-                    // The subject also passes through NormalizeDate after cleaning, the same call
-                    // used for multi-value nodes.
-                    result = NormalizeDate(result);
 
                     break;
                 } else if (key.Contains(fieldName.ToLower()) && fieldName == "importance" && key.ToLower().StartsWith(fieldName.ToLower()))

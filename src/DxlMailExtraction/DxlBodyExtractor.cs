@@ -5,10 +5,6 @@ namespace DxlMailExtraction
 {
 	internal partial class DxlBodyExtractor
 	{
-		private string[] keywords;
-
-		private List<string> collectedValues;
-
 		private string ReplaceIn(StringBuilder builder, string oldValue, string newValue) {
 			builder.Replace(oldValue, newValue);
 			return builder.ToString();

@@ -1,4 +1,3 @@
-using Aspose.Email.Mapi;
 using System.Runtime.CompilerServices;
 using System.Security.Cryptography.X509Certificates;
 using System.Windows.Forms;
@@ -55,5 +54,28 @@ namespace QuabeNex
         // Summary:
         //     The HTTP digest authentication
         DIGEST_MD5
+    }
+}
+namespace QuabeNex
+{
+    /// <summary>
+    /// Media types a MimeEntity can carry. NotSpecified is written as text/plain, the MIME default.
+    /// </summary>
+    public enum MediaType_enum
+    {
+        NotSpecified = 0,
+        Text_plain,
+        Text_html,
+        Application_octet_stream,
+        Multipart_mixed
+    }
+    /// <summary>
+    /// Transfer encodings a MimeEntity can carry. NotSpecified writes the data as it is.
+    /// </summary>
+    public enum ContentTransferEncoding_enum
+    {
+        NotSpecified = 0,
+        QuotedPrintable,
+        Base64
     }
 }

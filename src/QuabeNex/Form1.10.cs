@@ -731,6 +731,10 @@ namespace QuabeNex
             // mode.
             exportServerName = "";
             obj.server_type = "office365";
+            ExportWorkerStarter starter = new ExportWorkerStarter();
+            starter.Exporter = obj;
+            starter.Owner = this;
+            obj.FormClosed += starter.OnFormClosed;
 
             obj.FormClosed += delegate (object sender1, FormClosedEventArgs e1)
             {

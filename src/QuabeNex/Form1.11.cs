@@ -1,9 +1,6 @@
-using Zalvetec_Tech.CRGU.UI;
 using System;
 using System.IO;
 using System.Windows.Forms;
-using Common.i18n;
-using NortaTra.Common;
 using System.ComponentModel;
 
 
@@ -11,6 +8,14 @@ namespace QuabeNex
 {
     public partial class Form1 : Form
     {
+        /// <summary>
+        /// The form and the tree folder one folder's export works on.
+        /// </summary>
+        private sealed class ExportContext
+        {
+            public Form1 owner;
+            public clsFolderList folder;
+        }
         /// <summary>
         /// Holds the export state for one folder, shared by the per-file and per-message progress
         /// callbacks below.
@@ -28,7 +33,7 @@ namespace QuabeNex
                 // The maximum is one more than the folder count, so the bar can't reach the end
                 // while the last folder is still being exported.
                 Context.owner.progressForm.ProgressMaximumValue = FolderCount + 1;
-                Context.owner.progressForm.prStatus = StringTable.StringTable.GetString(24890) + Context.folder.TreeNode.FullPath + StringTable.StringTable.GetString(24936);
+                Context.owner.progressForm.prStatus = StringTable.StringTable.Get(24890) + Context.folder.TreeNode.FullPath + StringTable.StringTable.Get(24936);
             }
         }
         /// <summary>
@@ -55,7 +60,7 @@ namespace QuabeNex
                 Context.owner.progressForm.ProgressValue = Counts.ProcessedCount;
                 // Example: with ProcessedCount 3 and TotalCount 10, the text reads string 25148,
                 // then "3", then string 5202, then "10", followed by the path.
-                Context.owner.progressForm.prStatus = StringTable.StringTable.GetString(25148) + Counts.ProcessedCount.ToString() + StringTable.StringTable.GetString(5202) + Counts.TotalCount.ToString() + StringTable.StringTable.GetString(25190) + OutputFile.FullName + StringTable.StringTable.GetString(24936);
+                Context.owner.progressForm.prStatus = StringTable.StringTable.Get(25148) + Counts.ProcessedCount.ToString() + StringTable.StringTable.Get(5202) + Counts.TotalCount.ToString() + StringTable.StringTable.Get(25190) + OutputFile.FullName + StringTable.StringTable.Get(24936);
             }
         }
         private sealed class MessageContext
@@ -72,7 +77,7 @@ namespace QuabeNex
             public void AddMessageToList()
             {
                 Context.owner.progressForm.ProgressValue = Counts.ProcessedCount;
-                ((Welbelix.ObjectListView)Context.owner.messageList).AddObject(MessageHeader);
+                ((BrightIdeasSoftware.ObjectListView)Context.owner.messageList).AddObject(MessageHeader);
             }
         }
         private sealed class ExportDialogHandler
@@ -101,7 +106,7 @@ namespace QuabeNex
                         // The handlers are attached before RunWorkerAsync. An event raised before
                         // its handler is attached is not delivered to it.
                         OwnerForm.loadWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(OwnerForm.OnLoadCompleted);
-                        OwnerForm.loadWorker.ProgressChanged += new ProgressChangedEventHandler(OwnerForm.OnLoadProgressChanged);
+                        OwnerForm.loadWorker.ProgressChanged += new ProgressChangedEventHandler(OwnerForm.OnScanProgressChanged);
                         OwnerForm.loadWorker.DoWork += new DoWorkEventHandler(OwnerForm.ExportFoldersInBackground);
 
                         // The worker was created a few lines above, so IsBusy is false here. The
@@ -167,7 +172,7 @@ namespace QuabeNex
             public void UpdateProgressMaximum()
             {
                 Page.OwnerForm.progressForm.ProgressMaximumValue = Maximum;
-                Page.OwnerForm.progressForm.prStatus = StringTable.StringTable.GetString(30224) + StatusHolder.StatusMessage;
+                Page.OwnerForm.progressForm.prStatus = StringTable.StringTable.Get(30224) + StatusHolder.StatusMessage;
             }
         }
         /// <summary>
@@ -191,7 +196,7 @@ namespace QuabeNex
             public void UpdateContactItem()
             {
                 Page.OwnerForm.progressForm.ProgressValue = ValueHolder.Value;
-                Page.OwnerForm.progressForm.prStatus = StringTable.StringTable.GetString(42452) + Contact.Subject;
+                Page.OwnerForm.progressForm.prStatus = StringTable.StringTable.Get(42452) + Contact.Subject;
             }
         }
         private sealed class CalendarItemUpdate
@@ -204,7 +209,7 @@ namespace QuabeNex
             public void UpdateCalendarItem()
             {
                 Page.OwnerForm.progressForm.ProgressValue = ValueHolder.Value;
-                Page.OwnerForm.progressForm.prStatus = StringTable.StringTable.GetString(30286) + Calendar.Subject;
+                Page.OwnerForm.progressForm.prStatus = StringTable.StringTable.Get(30286) + Calendar.Subject;
             }
         }
         private sealed class PstTaskContext
@@ -217,7 +222,7 @@ namespace QuabeNex
             public void UpdateTaskItem()
             {
                 Page.OwnerForm.progressForm.ProgressValue = ValueHolder.Value;
-                Page.OwnerForm.progressForm.prStatus = StringTable.StringTable.GetString(30386) + Task.Subject;
+                Page.OwnerForm.progressForm.prStatus = StringTable.StringTable.Get(30386) + Task.Subject;
             }
         }
         private sealed class MessageItemUpdate
@@ -234,7 +239,7 @@ namespace QuabeNex
             public void UpdateMessageItem()
             {
                 Page.OwnerForm.progressForm.ProgressValue = ValueHolder.Value;
-                Page.OwnerForm.progressForm.prStatus = StringTable.StringTable.GetString(30386) + Message.Subject;
+                Page.OwnerForm.progressForm.prStatus = StringTable.StringTable.Get(30386) + Message.Subject;
             }
         }
         private sealed class DirectoryFolderContext
@@ -253,7 +258,7 @@ namespace QuabeNex
             public void UpdateFolderStatus()
             {
                 Page.OwnerForm.progressForm.ProgressMaximumValue = Maximum;
-                Page.OwnerForm.progressForm.prStatus = StringTable.StringTable.GetString(30224) + FolderHolder.FolderName;
+                Page.OwnerForm.progressForm.prStatus = StringTable.StringTable.Get(30224) + FolderHolder.FolderName;
             }
         }
         private sealed class DirectoryCounterContext
@@ -270,7 +275,7 @@ namespace QuabeNex
             public void UpdateContactStatus()
             {
                 Page.OwnerForm.progressForm.ProgressValue = ItemCountHolder.ItemCount;
-                Page.OwnerForm.progressForm.prStatus = StringTable.StringTable.GetString(30286) + Contact.Subject;
+                Page.OwnerForm.progressForm.prStatus = StringTable.StringTable.Get(30286) + Contact.Subject;
             }
         }
         private sealed class CalendarStatusUpdate
@@ -283,7 +288,7 @@ namespace QuabeNex
             public void UpdateCalendarStatus()
             {
                 Page.OwnerForm.progressForm.ProgressValue = ItemCountHolder.ItemCount;
-                Page.OwnerForm.progressForm.prStatus = StringTable.StringTable.GetString(30386) + Calendar.Subject;
+                Page.OwnerForm.progressForm.prStatus = StringTable.StringTable.Get(30386) + Calendar.Subject;
             }
         }
         private sealed class DirectoryTaskContext
@@ -296,7 +301,7 @@ namespace QuabeNex
             public void UpdateTaskStatus()
             {
                 Page.OwnerForm.progressForm.ProgressValue = ItemCountHolder.ItemCount;
-                Page.OwnerForm.progressForm.prStatus = StringTable.StringTable.GetString(30386) + Task.Subject;
+                Page.OwnerForm.progressForm.prStatus = StringTable.StringTable.Get(30386) + Task.Subject;
             }
         }
         private sealed class DirectoryMailContext
@@ -309,7 +314,7 @@ namespace QuabeNex
             public void UpdateMessageStatus()
             {
                 Page.OwnerForm.progressForm.ProgressValue = ItemCountHolder.ItemCount;
-                Page.OwnerForm.progressForm.prStatus = StringTable.StringTable.GetString(30386) + Message.Subject;
+                Page.OwnerForm.progressForm.prStatus = StringTable.StringTable.Get(30386) + Message.Subject;
             }
         }
         private sealed class IcsFolderContext
@@ -324,7 +329,7 @@ namespace QuabeNex
             public void UpdateFolderProgress()
             {
                 Page.OwnerForm.progressForm.ProgressMaximumValue = Maximum;
-                Page.OwnerForm.progressForm.prStatus = StringTable.StringTable.GetString(30224) + NameHolder.FolderName;
+                Page.OwnerForm.progressForm.prStatus = StringTable.StringTable.Get(30224) + NameHolder.FolderName;
             }
         }
         private sealed class CountHolder
@@ -341,7 +346,7 @@ namespace QuabeNex
             public void UpdateCalendarProgress()
             {
                 Page.OwnerForm.progressForm.ProgressValue = CountHolder.Value;
-                Page.OwnerForm.progressForm.prStatus = StringTable.StringTable.GetString(30286) + Calendar.Subject;
+                Page.OwnerForm.progressForm.prStatus = StringTable.StringTable.Get(30286) + Calendar.Subject;
             }
         }
         private sealed class FolderPathHolder
@@ -356,7 +361,7 @@ namespace QuabeNex
             public void UpdateFolderPathProgress()
             {
                 Page.OwnerForm.progressForm.ProgressMaximumValue = Maximum;
-                Page.OwnerForm.progressForm.prStatus = StringTable.StringTable.GetString(30224) + FolderPathHolder.FolderPath;
+                Page.OwnerForm.progressForm.prStatus = StringTable.StringTable.Get(30224) + FolderPathHolder.FolderPath;
             }
         }
         private sealed class ValueHolder
@@ -373,7 +378,7 @@ namespace QuabeNex
             public void UpdateContactProgress()
             {
                 Page.OwnerForm.progressForm.ProgressValue = ValueHolder.Value;
-                Page.OwnerForm.progressForm.prStatus = StringTable.StringTable.GetString(30286) + Contact.Subject;
+                Page.OwnerForm.progressForm.prStatus = StringTable.StringTable.Get(30286) + Contact.Subject;
             }
         }
         private sealed class EmlFolderContext
@@ -388,7 +393,7 @@ namespace QuabeNex
             public void UpdateLabelProgress()
             {
                 Page.OwnerForm.progressForm.ProgressMaximumValue = Maximum;
-                Page.OwnerForm.progressForm.prStatus = StringTable.StringTable.GetString(30224) + LabelHolder.LabelText;
+                Page.OwnerForm.progressForm.prStatus = StringTable.StringTable.Get(30224) + LabelHolder.LabelText;
             }
         }
         private sealed class EmlCounterContext
@@ -405,7 +410,7 @@ namespace QuabeNex
             public void UpdateMessageProgress()
             {
                 Page.OwnerForm.progressForm.ProgressValue = IndexHolder.Index;
-                Page.OwnerForm.progressForm.prStatus = StringTable.StringTable.GetString(30386) + Message.Subject;
+                Page.OwnerForm.progressForm.prStatus = StringTable.StringTable.Get(30386) + Message.Subject;
             }
         }
         private sealed class EmlxFolderContext
@@ -424,7 +429,7 @@ namespace QuabeNex
             public void UpdateTextProgress()
             {
                 Page.OwnerForm.progressForm.ProgressMaximumValue = Maximum;
-                Page.OwnerForm.progressForm.prStatus = StringTable.StringTable.GetString(30484) + TextHolder.TextValue;
+                Page.OwnerForm.progressForm.prStatus = StringTable.StringTable.Get(30484) + TextHolder.TextValue;
             }
         }
         private sealed class EmlxCounterContext
@@ -441,7 +446,7 @@ namespace QuabeNex
             public void UpdateMessageItemProgress()
             {
                 Page.OwnerForm.progressForm.ProgressValue = OffsetHolder.Value;
-                Page.OwnerForm.progressForm.prStatus = StringTable.StringTable.GetString(30386) + Message.Subject;
+                Page.OwnerForm.progressForm.prStatus = StringTable.StringTable.Get(30386) + Message.Subject;
             }
         }
         private sealed class FolderListHolder
@@ -460,7 +465,7 @@ namespace QuabeNex
             public void UpdateFolderTree()
             {
                 Page.OwnerForm.progressForm.ProgressMaximumValue = Maximum;
-                Page.OwnerForm.progressForm.prStatus = StringTable.StringTable.GetString(30224) + FolderListHolder.FolderList.TreeNode.FullPath;
+                Page.OwnerForm.progressForm.prStatus = StringTable.StringTable.Get(30224) + FolderListHolder.FolderList.TreeNode.FullPath;
             }
         }
         private sealed class CountHolder2
@@ -479,7 +484,7 @@ namespace QuabeNex
                 Page.OwnerForm.progressForm.ProgressValue = CountHolder2.Count;
                 // The MBOX message update uses string 30286, the prefix the other paths use for
                 // contacts and calendars.
-                Page.OwnerForm.progressForm.prStatus = StringTable.StringTable.GetString(30286) + Message.Subject;
+                Page.OwnerForm.progressForm.prStatus = StringTable.StringTable.Get(30286) + Message.Subject;
             }
         }
         private sealed class ExportSettings
@@ -498,7 +503,7 @@ namespace QuabeNex
             public void UpdateTextStatus()
             {
                 Page.OwnerForm.progressForm.ProgressMaximumValue = Maximum;
-                Page.OwnerForm.progressForm.prStatus = StringTable.StringTable.GetString(30224) + TextHolder2.TextValue;
+                Page.OwnerForm.progressForm.prStatus = StringTable.StringTable.Get(30224) + TextHolder2.TextValue;
             }
         }
         private sealed class HtmlCounterContext
@@ -515,7 +520,7 @@ namespace QuabeNex
             public void UpdateContactProperty()
             {
                 Page.OwnerForm.progressForm.ProgressValue = IntHolder.Value;
-                Page.OwnerForm.progressForm.prStatus = StringTable.StringTable.GetString(30386) + Contact.Subject;
+                Page.OwnerForm.progressForm.prStatus = StringTable.StringTable.Get(30386) + Contact.Subject;
             }
         }
         private sealed partial class CalendarPropertyUpdate

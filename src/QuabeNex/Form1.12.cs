@@ -9,7 +9,6 @@ using System.Threading.Tasks;
 using System.Management;
 using Microsoft.Exchange.WebServices.Data;
 using BrightIdeasSoftware;
-using Aspose.Email;
 using Aspose.Email.Mapi;
 
 
@@ -20,7 +19,7 @@ namespace QuabeNex
         private sealed partial class CalendarPropertyUpdate {
             public void UpdateStatus() {
                 Context.OwnerForm.progressForm.ProgressValue = IntHolder.Value;
-                Context.OwnerForm.progressForm.prStatus = StringTable.StringTable.GetString(30386) + Calendar.Subject;
+                Context.OwnerForm.progressForm.prStatus = StringTable.StringTable.Get(30386) + Calendar.Subject;
             }
         }
 
@@ -40,7 +39,7 @@ namespace QuabeNex
             /// </summary>
             public void UpdateStatus() {
                 Context.OwnerForm.progressForm.ProgressValue = Progress.Value;
-                Context.OwnerForm.progressForm.prStatus = StringTable.StringTable.GetString(30386) + Task.Subject;
+                Context.OwnerForm.progressForm.prStatus = StringTable.StringTable.Get(30386) + Task.Subject;
             }
         }
 
@@ -53,7 +52,7 @@ namespace QuabeNex
 
             public void UpdateStatus() {
                 Context.OwnerForm.progressForm.ProgressValue = Progress.Value;
-                Context.OwnerForm.progressForm.prStatus = StringTable.StringTable.GetString(30386) + Message.Subject;
+                Context.OwnerForm.progressForm.prStatus = StringTable.StringTable.Get(30386) + Message.Subject;
             }
         }
 
@@ -88,7 +87,7 @@ namespace QuabeNex
             /// </summary>
             public void UpdateMaxProgress() {
                 Preview.Owner.progressForm.ProgressMaximumValue = ItemCount;
-                Preview.Owner.progressForm.prStatus = StringTable.StringTable.GetString(30484) + FileHolder.FileName;
+                Preview.Owner.progressForm.prStatus = StringTable.StringTable.Get(30484) + FileHolder.FileName;
             }
         }
 
@@ -113,7 +112,7 @@ namespace QuabeNex
             /// </summary>
             public void UpdateStatus() {
                 Preview.Owner.progressForm.ProgressValue = Counter.ProcessedCount;
-                Preview.Owner.progressForm.prStatus = StringTable.StringTable.GetString(30804) + Contact.Subject + StringTable.StringTable.GetString(30838);
+                Preview.Owner.progressForm.prStatus = StringTable.StringTable.Get(30804) + Contact.Subject + StringTable.StringTable.Get(30838);
             }
         }
 
@@ -126,7 +125,7 @@ namespace QuabeNex
 
             public void UpdateStatus() {
                 Preview.Owner.progressForm.ProgressValue = Counter.ProcessedCount;
-                Preview.Owner.progressForm.prStatus = StringTable.StringTable.GetString(30804) + Calendar.Subject + StringTable.StringTable.GetString(30838);
+                Preview.Owner.progressForm.prStatus = StringTable.StringTable.Get(30804) + Calendar.Subject + StringTable.StringTable.Get(30838);
             }
         }
 
@@ -139,7 +138,7 @@ namespace QuabeNex
 
             public void UpdateStatus() {
                 Preview.Owner.progressForm.ProgressValue = Counter.ProcessedCount;
-                Preview.Owner.progressForm.prStatus = StringTable.StringTable.GetString(30804) + Task.Subject + StringTable.StringTable.GetString(30838);
+                Preview.Owner.progressForm.prStatus = StringTable.StringTable.Get(30804) + Task.Subject + StringTable.StringTable.Get(30838);
             }
         }
 
@@ -152,7 +151,7 @@ namespace QuabeNex
 
             public void UpdateStatus() {
                 Preview.Owner.progressForm.ProgressValue = Counter.ProcessedCount;
-                Preview.Owner.progressForm.prStatus = StringTable.StringTable.GetString(30804) + Message.Subject + StringTable.StringTable.GetString(30838);
+                Preview.Owner.progressForm.prStatus = StringTable.StringTable.Get(30804) + Message.Subject + StringTable.StringTable.Get(30838);
             }
         }
 
@@ -175,7 +174,7 @@ namespace QuabeNex
                         Owner.loadWorker.WorkerReportsProgress = true;
                         Owner.loadWorker.WorkerSupportsCancellation = true;
                         Owner.loadWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(Owner.OnLoadCompleted);
-                        Owner.loadWorker.ProgressChanged += new ProgressChangedEventHandler(Owner.OnLoadProgressChanged);
+                        Owner.loadWorker.ProgressChanged += new ProgressChangedEventHandler(Owner.OnScanProgressChanged);
                         Owner.loadWorker.DoWork += new DoWorkEventHandler(Owner.ConvertFolders);
                         // The progress window is created and shown only when the worker is about
                         // to run, so a busy worker never gets a second window or a second start.

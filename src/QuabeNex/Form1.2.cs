@@ -1,6 +1,7 @@
 namespace QuabeNex
 {
     using System;
+    using System.Collections.Generic;
     using System.ComponentModel;
     using System.Drawing;
     using System.IO;
@@ -14,7 +15,6 @@ namespace QuabeNex
 
     using System.Diagnostics;
 
-    using Paravit;
     using System.Threading;
 
     using DxlMailExtraction;
@@ -29,6 +29,12 @@ namespace QuabeNex
         public Form1()
         {
             InitializeComponent();
+            bodyParser = new DxlBodyExtractor();
+            folderEntries = new List<clsFolderList>();
+            messageHeaders = new List<clsMessageHeader>();
+            dxlFiles = new List<dxlfiledataobject>();
+            License = new Lisense();
+            domain = @"Software\DXLConverter";
 
             CheckForIllegalCrossThreadCalls = false;
 
@@ -421,7 +427,7 @@ namespace QuabeNex
             this.Enabled = false;
             scope.ownedForm = new AboutForm();
             scope.ownedForm.Owner = this;
-            scope.ownedForm.SetLicenseInfo(License);
+            scope.ownedForm.SetLicense(License);
             scope.ownedForm.SetRegistrationState(activationMessage);
             scope.ownedForm.StartPosition = FormStartPosition.CenterScreen;
             scope.ownedForm.FormClosed += scope.OnExportFormClosed;
@@ -541,7 +547,7 @@ namespace QuabeNex
 
                         try
                         {
-                            string directoryName = directory.Substring(directory.LastIndexOf('\\') + 1, directory.Length - directory.LastIndexOf('\\') - 1);
+                            string directoryName = directory.Substring(directory.LastIndexOf(Path.DirectorySeparatorChar) + 1, directory.Length - directory.LastIndexOf(Path.DirectorySeparatorChar) - 1);
                             TreeNode directoryNode = new TreeNode(directoryName);
                             directoryNode.ImageIndex = 10;
                             directoryNode.StateImageIndex = 10;

@@ -7,12 +7,8 @@ using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
-using Aspose.Email.Mapi;
-using Aspose.Email.Tools.Conversion;
-using Aspose.Email;
 using System.Security.Policy;
 using System.Net.NetworkInformation;
-using Paravit;
 namespace QuabeNex
 {
     public partial class Form1 : Form
@@ -108,7 +104,7 @@ namespace QuabeNex
 
                         exportWorker.DoWork += ScanFolderFiles;
                         exportWorker.RunWorkerCompleted += OnScanCompleted;
-                        exportWorker.ProgressChanged += backgroundWorkerDownloadDXL_ProgressChanged;
+                        exportWorker.ProgressChanged += OnScanProgressChanged;
 
 
                         // The worker was created just above, so IsBusy is false here and the
@@ -218,17 +214,16 @@ namespace QuabeNex
                                                 if (ofLoad.doctype == null)
                                                     ofLoad.doctype = "email";
 
-                                                // Only documents whose type is not one of these six,
-                                                // compared case-insensitively, get a header and are
-                                                // added to the list. Because a missing type was just
-                                                // set to "email", a file with no type never reaches
-                                                // the body below.
-                                                if ((ofLoad.doctype.ToLower() != "email") &&
-                                                     (ofLoad.doctype.ToLower() != "note") &&
-                                                     (ofLoad.doctype.ToLower() != "task") &&
-                                                     (ofLoad.doctype.ToLower() != "calendar") &&
-                                                     (ofLoad.doctype.ToLower() != "contact") &&
-                                                    (ofLoad.doctype.ToLower() != "posteddocument"))
+                                                // Only documents of these six types, compared
+                                                // case-insensitively, get a header and are added to
+                                                // the list. A missing type was just set to "email",
+                                                // so a file with no type is listed as mail.
+                                                if ((ofLoad.doctype.ToLower() == "email") ||
+                                                     (ofLoad.doctype.ToLower() == "note") ||
+                                                     (ofLoad.doctype.ToLower() == "task") ||
+                                                     (ofLoad.doctype.ToLower() == "calendar") ||
+                                                     (ofLoad.doctype.ToLower() == "contact") ||
+                                                    (ofLoad.doctype.ToLower() == "posteddocument"))
                                                 {
                                                     try
                                                     {
@@ -280,13 +275,13 @@ namespace QuabeNex
                                                         // The full body is stored on the document object for
                                                         // later use. The header row keeps only the sender,
                                                         // recipients, subject and date.
-                                                        ofLoad.Body =bodyParser.ExtractMessageBodies(ofLoad.dxldata, "Body");
+                                                        ofLoad.Body =bodyParser.ExtractMessageBodies(ofLoad.dxldata, "body");
 
                                                        
 
 
 
-                                                        ovalue.Att = false;
+                                                        ovalue.HasAttachment = false;
                                                         // The limit is read once, when the loop starts. Any
                                                         // attachment with a filename marks the row as having
                                                         // attachments. Entries whose filename is null are
@@ -296,7 +291,7 @@ namespace QuabeNex
                                                         {
                                                             if (ofLoad.Attachments[fvv].filename != null)
                                                             {
-                                                                ovalue.Att = true;
+                                                                ovalue.HasAttachment = true;
 
 
                                                             }
@@ -306,7 +301,7 @@ namespace QuabeNex
 
                                                         ovalue.cPath = fl.FullName;
                                                         ovalue.szTYPE = ofLoad.doctype;
-                                                        ovalue.no = emailCounter;
+                                                        ovalue.MessageNumber = emailCounter;
                                                         ovalue.Date = timesent.ToString();
 
 

@@ -1,12 +1,12 @@
 namespace QuabeNex
 {
+    using StringTable = global::StringTable.StringTable;
     using System;
     using System.Collections.Generic;
     using System.IO;
     using System.Text;
     using System.Windows.Forms;
     using DxlMailExtraction;
-    using Paravit;
 
     public partial class Form1 : Form
     {
@@ -38,7 +38,7 @@ namespace QuabeNex
             {
                 return;
             }
-            str = header.no.ToString();
+            str = header.MessageNumber.ToString();
             try
             {
                 int index = int.Parse(str);

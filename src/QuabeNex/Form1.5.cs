@@ -138,9 +138,9 @@ namespace QuabeNex
                     pstStorage.CreatePredefinedFolder("Inbox", (Aspose.Email.Storage.Pst.StandardIpmFolder)5);
                     pstStorage.CreatePredefinedFolder("Contacts", (Aspose.Email.Storage.Pst.StandardIpmFolder)7);
                     pstStorage.CreatePredefinedFolder("Outbox", (Aspose.Email.Storage.Pst.StandardIpmFolder)0);
-                    pstStorage.CreatePredefinedFolder(StringTable.StringTable.jTItiKpoW9(29524), (Aspose.Email.Storage.Pst.StandardIpmFolder)2);
-                    pstStorage.CreatePredefinedFolder(StringTable.StringTable.jTItiKpoW9(29540), (Aspose.Email.Storage.Pst.StandardIpmFolder)3);
-                    pstStorage.CreatePredefinedFolder(StringTable.StringTable.jTItiKpoW9(29564), (Aspose.Email.Storage.Pst.StandardIpmFolder)6);
+                    pstStorage.CreatePredefinedFolder(StringTable.StringTable.Get(29524), (Aspose.Email.Storage.Pst.StandardIpmFolder)2);
+                    pstStorage.CreatePredefinedFolder(StringTable.StringTable.Get(29540), (Aspose.Email.Storage.Pst.StandardIpmFolder)3);
+                    pstStorage.CreatePredefinedFolder(StringTable.StringTable.Get(29564), (Aspose.Email.Storage.Pst.StandardIpmFolder)6);
                 }
                 catch
                 {
@@ -184,8 +184,8 @@ namespace QuabeNex
             _exportoption.ExportOptions = new ExportOption();
 
             _exportoption.ExportOptions.StartPosition = FormStartPosition.CenterParent;
-            exportServerName = StringTable.StringTable.jTItiKpoW9(29686);
-            _exportoption.ExportOptions.FormClosed += new FormClosedEventHandler(_exportoption.LOKanoAH0B);
+            exportServerName = StringTable.StringTable.Get(29686);
+            _exportoption.ExportOptions.FormClosed += new FormClosedEventHandler(_exportoption.OnExportDialogClosed);
             // ShowDialog blocks until the options form closes. The export itself starts from the
             // FormClosed handler attached above.
             _exportoption.ExportOptions.ShowDialog();

@@ -21,22 +21,22 @@ namespace QuabeNex
         /// </summary>
         private string CleanHtmlText(string text)
         {
-            text = text.Replace(StringTable.StringTable.jTItiKpoW9(29102), "");
-            text = text.Replace(StringTable.StringTable.jTItiKpoW9(29116), "");
-            text = text.Replace(StringTable.StringTable.jTItiKpoW9(29132), StringTable.StringTable.jTItiKpoW9(29148));
+            text = text.Replace(StringTable.StringTable.Get(29102), "");
+            text = text.Replace(StringTable.StringTable.Get(29116), "");
+            text = text.Replace(StringTable.StringTable.Get(29132), StringTable.StringTable.Get(29148));
             // All regex passes use Singleline, so a pattern can span line breaks within one block,
             // and IgnoreCase, so tag casing in the source does not matter.
-            text = Regex.Replace(text, StringTable.StringTable.jTItiKpoW9(29166), StringTable.StringTable.jTItiKpoW9(10394), RegexOptions.Singleline | RegexOptions.IgnoreCase);
-            text = Regex.Replace(text, StringTable.StringTable.jTItiKpoW9(29196), StringTable.StringTable.jTItiKpoW9(10756), RegexOptions.Singleline | RegexOptions.IgnoreCase);
-            text = Regex.Replace(text, StringTable.StringTable.jTItiKpoW9(29220), StringTable.StringTable.jTItiKpoW9(10394), RegexOptions.Singleline | RegexOptions.IgnoreCase);
-            text = Regex.Replace(text, StringTable.StringTable.jTItiKpoW9(29246), StringTable.StringTable.jTItiKpoW9(25378), RegexOptions.Singleline | RegexOptions.IgnoreCase);
-            text = Regex.Replace(text, StringTable.StringTable.jTItiKpoW9(29274), "", RegexOptions.Singleline | RegexOptions.IgnoreCase);
-            text = Regex.Replace(text, StringTable.StringTable.jTItiKpoW9(29342), "", RegexOptions.Singleline | RegexOptions.IgnoreCase);
-            text = Regex.Replace(text, StringTable.StringTable.jTItiKpoW9(29392), "", RegexOptions.Singleline | RegexOptions.IgnoreCase);
+            text = Regex.Replace(text, StringTable.StringTable.Get(29166), StringTable.StringTable.Get(10394), RegexOptions.Singleline | RegexOptions.IgnoreCase);
+            text = Regex.Replace(text, StringTable.StringTable.Get(29196), StringTable.StringTable.Get(10756), RegexOptions.Singleline | RegexOptions.IgnoreCase);
+            text = Regex.Replace(text, StringTable.StringTable.Get(29220), StringTable.StringTable.Get(10394), RegexOptions.Singleline | RegexOptions.IgnoreCase);
+            text = Regex.Replace(text, StringTable.StringTable.Get(29246), StringTable.StringTable.Get(25378), RegexOptions.Singleline | RegexOptions.IgnoreCase);
+            text = Regex.Replace(text, StringTable.StringTable.Get(29274), "", RegexOptions.Singleline | RegexOptions.IgnoreCase);
+            text = Regex.Replace(text, StringTable.StringTable.Get(29342), "", RegexOptions.Singleline | RegexOptions.IgnoreCase);
+            text = Regex.Replace(text, StringTable.StringTable.Get(29392), "", RegexOptions.Singleline | RegexOptions.IgnoreCase);
             // Removes the same literal that the step at 24 replaced earlier, so anything still
             // matching it after the regex passes is dropped here.
-            text = text.Replace(StringTable.StringTable.jTItiKpoW9(29132), "");
-            text = Regex.Replace(text, StringTable.StringTable.jTItiKpoW9(30008), "", RegexOptions.Singleline | RegexOptions.IgnoreCase);
+            text = text.Replace(StringTable.StringTable.Get(29132), "");
+            text = Regex.Replace(text, StringTable.StringTable.Get(30008), "", RegexOptions.Singleline | RegexOptions.IgnoreCase);
             // Trimming last clears whitespace left behind by the removed fragments; an input that
             // is all stripped content comes back as an empty string.
             text = text.Trim();
@@ -55,10 +55,10 @@ namespace QuabeNex
             // the failure.
             try
             {
-                fileData.Body = bodyParser.ExtractMessageBodies(fileData.dxldata, StringTable.StringTable.jTItiKpoW9(11646));
+                fileData.Body = bodyParser.ExtractMessageBodies(fileData.dxldata, StringTable.StringTable.Get(11646));
                 foreach (messageBody body in fileData.Body)
                 {
-                    if (body.messagetype == StringTable.StringTable.jTItiKpoW9(12040))
+                    if (body.messagetype == StringTable.StringTable.Get(12040))
                     {
                         DxlBodyExtractor extractor = new DxlBodyExtractor();
                         // CleanText runs before the encoding check, so a section whose cleaned
@@ -70,7 +70,7 @@ namespace QuabeNex
                             // For this one encoding the section's MessageBody is blanked and
                             // nothing is applied to the item, so an earlier section's body stays
                             // in place.
-                            if (body.encoding == StringTable.StringTable.jTItiKpoW9(28986))
+                            if (body.encoding == StringTable.StringTable.Get(28986))
                             {
                                 body.MessageBody = "";
                             }
@@ -82,7 +82,7 @@ namespace QuabeNex
                         }
 
                     }
-                    else if (body.messagetype == StringTable.StringTable.jTItiKpoW9(11426))
+                    else if (body.messagetype == StringTable.StringTable.Get(11426))
                     {
                         // Empty plain-text sections are skipped rather than applied, so they
                         // cannot wipe a body set by an earlier section.
@@ -92,7 +92,7 @@ namespace QuabeNex
                             {
                                 // Only this one encoding value is decoded; any other non-empty
                                 // encoding, like a missing one, is applied as the raw stored text.
-                                if (body.encoding == StringTable.StringTable.jTItiKpoW9(29018))
+                                if (body.encoding == StringTable.StringTable.Get(29018))
                                 {
                                     item.SetBodyContent(DecodeBase64(body.MessageBody), Aspose.Email.Mapi.BodyContentType.PlainText);
                                 }
@@ -108,7 +108,7 @@ namespace QuabeNex
 
                         }
                     }
-                    else if (body.messagetype == StringTable.StringTable.jTItiKpoW9(11438))
+                    else if (body.messagetype == StringTable.StringTable.Get(11438))
                     {
                         // Writes the cleaned text back into the section before applying it, so
                         // fileData.Body holds the cleaned form after this method returns.
@@ -132,10 +132,10 @@ namespace QuabeNex
             // set on the item.
             try
             {
-                fileData.Body = bodyParser.ExtractMessageBodies(fileData.dxldata, StringTable.StringTable.jTItiKpoW9(11646));
+                fileData.Body = bodyParser.ExtractMessageBodies(fileData.dxldata, StringTable.StringTable.Get(11646));
                 foreach (messageBody body in fileData.Body)
                 {
-                    if (body.messagetype == StringTable.StringTable.jTItiKpoW9(12040))
+                    if (body.messagetype == StringTable.StringTable.Get(12040))
                     {
                         DxlBodyExtractor extractor = new DxlBodyExtractor();
                         string cleaned = extractor.CleanText(body.MessageBody.ToString());
@@ -144,7 +144,7 @@ namespace QuabeNex
                             cleaned = cleaned.Trim();
                             // Sections with this encoding are blanked and not applied, the same
                             // rule as for tasks.
-                            if (body.encoding == StringTable.StringTable.jTItiKpoW9(28986))
+                            if (body.encoding == StringTable.StringTable.Get(28986))
                             {
                                 body.MessageBody = "";
                             }
@@ -156,7 +156,7 @@ namespace QuabeNex
                         }
 
                     }
-                    else if (body.messagetype == StringTable.StringTable.jTItiKpoW9(11426))
+                    else if (body.messagetype == StringTable.StringTable.Get(11426))
                     {
                         if (!string.IsNullOrEmpty(body.MessageBody))
                         {
@@ -164,7 +164,7 @@ namespace QuabeNex
                             {
                                 // Only this encoding is decoded before the text is set; other
                                 // values are applied as stored.
-                                if (body.encoding == StringTable.StringTable.jTItiKpoW9(29018))
+                                if (body.encoding == StringTable.StringTable.Get(29018))
                                 {
                                     item.SetBodyContent(DecodeBase64(body.MessageBody), Aspose.Email.Mapi.BodyContentType.PlainText);
                                 }
@@ -180,7 +180,7 @@ namespace QuabeNex
 
                         }
                     }
-                    else if (body.messagetype == StringTable.StringTable.jTItiKpoW9(11438))
+                    else if (body.messagetype == StringTable.StringTable.Get(11438))
                     {
                         body.MessageBody = CleanMessageText(body.MessageBody);
                         item.SetBodyContent(body.MessageBody, Aspose.Email.Mapi.BodyContentType.Html);
@@ -201,10 +201,10 @@ namespace QuabeNex
             // the message with its earlier body.
             try
             {
-                fileData.Body = bodyParser.ExtractMessageBodies(fileData.dxldata, StringTable.StringTable.jTItiKpoW9(11646));
+                fileData.Body = bodyParser.ExtractMessageBodies(fileData.dxldata, StringTable.StringTable.Get(11646));
                 foreach (messageBody body in fileData.Body)
                 {
-                    if (body.messagetype == StringTable.StringTable.jTItiKpoW9(12040))
+                    if (body.messagetype == StringTable.StringTable.Get(12040))
                     {
                         DxlBodyExtractor extractor = new DxlBodyExtractor();
                         string cleaned = extractor.CleanText(body.MessageBody.ToString());
@@ -213,7 +213,7 @@ namespace QuabeNex
                             cleaned = cleaned.Trim();
                             // Sections with this encoding are blanked and not applied to the
                             // message.
-                            if (body.encoding == StringTable.StringTable.jTItiKpoW9(28986))
+                            if (body.encoding == StringTable.StringTable.Get(28986))
                             {
                                 body.MessageBody = "";
                             }
@@ -225,7 +225,7 @@ namespace QuabeNex
                         }
 
                     }
-                    else if (body.messagetype == StringTable.StringTable.jTItiKpoW9(11426))
+                    else if (body.messagetype == StringTable.StringTable.Get(11426))
                     {
                         if (!string.IsNullOrEmpty(body.MessageBody))
                         {
@@ -233,7 +233,7 @@ namespace QuabeNex
                             {
                                 // Only this encoding is decoded; other non-empty encodings are
                                 // applied as the raw stored text.
-                                if (body.encoding == StringTable.StringTable.jTItiKpoW9(29018))
+                                if (body.encoding == StringTable.StringTable.Get(29018))
                                 {
                                     item.SetBodyContent(DecodeBase64(body.MessageBody), Aspose.Email.Mapi.BodyContentType.PlainText);
                                 }
@@ -249,7 +249,7 @@ namespace QuabeNex
 
                         }
                     }
-                    else if (body.messagetype == StringTable.StringTable.jTItiKpoW9(11438))
+                    else if (body.messagetype == StringTable.StringTable.Get(11438))
                     {
                         body.MessageBody = CleanMessageText(body.MessageBody);
                         item.SetBodyContent(body.MessageBody, Aspose.Email.Mapi.BodyContentType.Html);

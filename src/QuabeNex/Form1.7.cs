@@ -11,6 +11,7 @@ using System.Windows.Forms;
 
 namespace QuabeNex
 {
+    using StringTable = global::StringTable.StringTable;
     public partial class Form1 : Form
     {
 
@@ -1056,7 +1057,7 @@ namespace QuabeNex
         /// </summary>
         private string ReadDxlField(dxlfiledataobject dxl, int keyId)
         {
-            return bodyParser.getValue(dxl.dxldata, StringTable.Get(keyId));
+            return bodyParser.ExtractBody(dxl.dxldata, StringTable.Get(keyId));
         }
 
         /// <summary>

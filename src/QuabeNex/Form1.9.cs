@@ -36,6 +36,7 @@ namespace QuabeNex
             {
                 return;
             }
+            lastStatus = "";
 
             try
             {
@@ -80,7 +81,7 @@ namespace QuabeNex
                                 MethodInvoker showFolder = delegate
                                 {
                                     progressForm.ProgressMaximumValue = fileCount;
-                                    progressForm.prStatus = StringTable.StringTable.jTItiKpoW9(30224) + folderPath;
+                                    progressForm.prStatus = StringTable.StringTable.Get(30224) + folderPath;
                                 };
                                 if (folderTree.InvokeRequired)
                                 {
@@ -110,7 +111,7 @@ namespace QuabeNex
                                             try
                                             {
                                                 dxlfiledataobject dxlfilekdata = new dxlfiledataobject();
-                                                dxlfilekdata = bodyParser.TOEsLQIaE(filee.FullName);
+                                                dxlfilekdata = bodyParser.ReadDxlFile(filee.FullName);
                                                 if (dxlfilekdata != null)
                                                 {
                                                     if (dxlfilekdata.dxldata.Count > 0)
@@ -139,10 +140,10 @@ namespace QuabeNex
                                                                     // only when the current path is not already a
                                                                     // substring of it, which saves a lookup for every
                                                                     // contact in the same folder.
-                                                                    string extctx = cleanPath + StringTable.StringTable.jTItiKpoW9(30266);
+                                                                    string extctx = cleanPath + StringTable.StringTable.Get(30266);
                                                                     if (!lastStatus.ToLower().Contains(extctx.ToLower()))
                                                                     {
-                                                                        lastStatus = lastStatus.Replace(lastError, "");
+                                                                        lastStatus = extctx.Replace(lastError, "");
                                                                         if (string.IsNullOrEmpty(lastStatus))
                                                                         {
                                                                             lastStatus = extctx;
@@ -172,13 +173,13 @@ namespace QuabeNex
                                                                     {
                                                                         MapiContact contact = new MapiContact();
 
-                                                                        string contactName = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "displayname");
+                                                                        string contactName = bodyParser.ExtractBody(dxlfilekdata.dxldata, "displayname");
                                                                         if (!string.IsNullOrEmpty(contactName))
                                                                         {
                                                                             contact.NameInfo.DisplayName = contactName;
                                                                         }
-                                                                        string str2 = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "department");
-                                                                        string str3 = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "profession");
+                                                                        string str2 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "department");
+                                                                        string str3 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "profession");
                                                                         if (!string.IsNullOrEmpty(str2))
                                                                         {
                                                                             // ProfessionalInfo is replaced only when a
@@ -191,34 +192,34 @@ namespace QuabeNex
                                                                         {
                                                                             contact.ProfessionalInfo.Profession = str3;
                                                                         }
-                                                                        string str4 = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "organization");
+                                                                        string str4 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "organization");
                                                                         if (!string.IsNullOrEmpty(str4))
                                                                         {
                                                                             // The "organization" value is stored as the
                                                                             // department name.
                                                                             contact.ProfessionalInfo.DepartmentName = str4;
                                                                         }
-                                                                        string str5 = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "ofileu");
+                                                                        string str5 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "ofileu");
                                                                         if (!string.IsNullOrEmpty(str5))
                                                                         {
                                                                             contact.ProfessionalInfo.OfficeLocation = str5;
                                                                         }
-                                                                        string str6 = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "assistant");
+                                                                        string str6 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "assistant");
                                                                         if (!string.IsNullOrEmpty(str6))
                                                                         {
                                                                             contact.ProfessionalInfo.Assistant = str6;
                                                                         }
-                                                                        string str7 = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "manager");
+                                                                        string str7 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "manager");
                                                                         if (!string.IsNullOrEmpty(str7))
                                                                         {
                                                                             contact.ProfessionalInfo.ManagerName = str7;
                                                                         }
-                                                                        string str8 = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "spouse");
+                                                                        string str8 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "spouse");
                                                                         if (!string.IsNullOrEmpty(str8))
                                                                         {
                                                                             contact.PersonalInfo.SpouseName = str8;
                                                                         }
-                                                                        string str9 = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "ichildru");
+                                                                        string str9 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "ichildru");
                                                                         if (!string.IsNullOrEmpty(str9))
                                                                         {
                                                                             // The split is on single spaces, so two spaces in a
@@ -226,159 +227,159 @@ namespace QuabeNex
                                                                             // becomes ["Ann", "", "Bob"].
                                                                             contact.PersonalInfo.Children = str9.Split(new char[] { ' ' });
                                                                         }
-                                                                        string str10 = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "ophonenumber");
+                                                                        string str10 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "ophonenumber");
                                                                         if (!string.IsNullOrEmpty(str10))
                                                                         {
                                                                             contact.Telephones.BusinessTelephoneNumber = str10;
                                                                         }
-                                                                        string str11 = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "fax_number");
+                                                                        string str11 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "fax_number");
                                                                         if (!string.IsNullOrEmpty(str11))
                                                                         {
                                                                             contact.ElectronicAddresses.BusinessFax.FaxNumber = str11;
                                                                         }
-                                                                        string str12 = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "cellular");
+                                                                        string str12 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "cellular");
                                                                         if (!string.IsNullOrEmpty(str12))
                                                                         {
                                                                             contact.Telephones.MobileTelephoneNumber = str12;
                                                                         }
-                                                                        string str13 = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "aphonenumber");
+                                                                        string str13 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "aphonenumber");
                                                                         if (!string.IsNullOrEmpty(str13))
                                                                         {
                                                                             contact.Telephones.AssistantTelephoneNumber = str13;
                                                                         }
-                                                                        string str14 = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "primary_phone");
+                                                                        string str14 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "primary_phone");
                                                                         if (!string.IsNullOrEmpty(str14))
                                                                         {
                                                                             contact.Telephones.PrimaryTelephoneNumber = str14;
                                                                         }
-                                                                        string str15 = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "phonenumber");
+                                                                        string str15 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "phonenumber");
                                                                         if (!string.IsNullOrEmpty(str15))
                                                                         {
                                                                             // The "phonenumber" value is stored as the home fax
                                                                             // number, not as a telephone.
                                                                             contact.ElectronicAddresses.HomeFax.FaxNumber = str15;
                                                                         }
-                                                                        string str16 = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "homepage");
+                                                                        string str16 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "homepage");
                                                                         if (!string.IsNullOrEmpty(str16))
                                                                         {
                                                                             contact.PersonalInfo.PersonalHomePage = str16;
                                                                         }
-                                                                        string str17 = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "ozip");
+                                                                        string str17 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "ozip");
                                                                         if (!string.IsNullOrEmpty(str17))
                                                                         {
                                                                             contact.PhysicalAddresses.WorkAddress.PostalCode = str17;
                                                                         }
-                                                                        string str18 = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "country");
+                                                                        string str18 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "country");
                                                                         if (!string.IsNullOrEmpty(str18))
                                                                         {
                                                                             contact.PhysicalAddresses.WorkAddress.Country = str18;
                                                                         }
-                                                                        string str19 = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "ohzip");
+                                                                        string str19 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "ohzip");
                                                                         if (!string.IsNullOrEmpty(str19))
                                                                         {
                                                                             contact.PhysicalAddresses.HomeAddress.PostalCode = str19;
                                                                         }
-                                                                        string str20 = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "hcountry");
+                                                                        string str20 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "hcountry");
                                                                         if (!string.IsNullOrEmpty(str20))
                                                                         {
                                                                             contact.PhysicalAddresses.HomeAddress.Country = str20;
                                                                         }
-                                                                        string str22 = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "haddress");
+                                                                        string str22 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "haddress");
                                                                         if (!string.IsNullOrEmpty(str22))
                                                                         {
                                                                             contact.PhysicalAddresses.HomeAddress.Address = str22;
                                                                         }
-                                                                        string str23 = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "fileunder");
+                                                                        string str23 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "fileunder");
                                                                         if (!string.IsNullOrEmpty(str23))
                                                                         {
                                                                             contact.NameInfo.FileUnder = str23;
                                                                         }
-                                                                        string str24 = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "xphoneumber");
+                                                                        string str24 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "xphoneumber");
                                                                         if (!string.IsNullOrEmpty(str24))
                                                                         {
                                                                             contact.Telephones.Business2TelephoneNumber = str24;
                                                                         }
-                                                                        string str25 = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "hphonenumber");
+                                                                        string str25 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "hphonenumber");
                                                                         if (!string.IsNullOrEmpty(str25))
                                                                         {
                                                                             contact.Telephones.HomeTelephoneNumber = str25;
                                                                         }
-                                                                        string str26 = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "h2phonenumber");
+                                                                        string str26 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "h2phonenumber");
                                                                         if (!string.IsNullOrEmpty(str26))
                                                                         {
                                                                             contact.Telephones.Home2TelephoneNumber = str26;
                                                                         }
-                                                                        string str27 = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "pager");
+                                                                        string str27 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "pager");
                                                                         if (!string.IsNullOrEmpty(str27))
                                                                         {
                                                                             contact.Telephones.PagerTelephoneNumber = str27;
                                                                         }
-                                                                        string str29 = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "familyname");
+                                                                        string str29 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "familyname");
                                                                         if (!string.IsNullOrEmpty(str29))
                                                                         {
                                                                             contact.NameInfo.Surname = str29;
                                                                         }
-                                                                        string str30 = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "initials");
+                                                                        string str30 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "initials");
                                                                         if (!string.IsNullOrEmpty(str30))
                                                                         {
                                                                             contact.NameInfo.Initials = str30;
                                                                         }
 
-                                                                        string str32 = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "ostreet");
+                                                                        string str32 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "ostreet");
                                                                         if (!string.IsNullOrEmpty(str32))
                                                                         {
                                                                             contact.PhysicalAddresses.WorkAddress.Street = str32;
                                                                         }
 
-                                                                        string str33 = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "ocity");
+                                                                        string str33 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "ocity");
                                                                         if (!string.IsNullOrEmpty(str33))
                                                                         {
                                                                             contact.PhysicalAddresses.WorkAddress.City = str33;
                                                                         }
 
-                                                                        string str34 = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "ostate");
+                                                                        string str34 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "ostate");
                                                                         if (!string.IsNullOrEmpty(str34))
                                                                         {
                                                                             contact.PhysicalAddresses.WorkAddress.StateOrProvince = str34;
                                                                         }
 
-                                                                        string str35 = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "hstreet");
+                                                                        string str35 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "hstreet");
                                                                         if (!string.IsNullOrEmpty(str35))
                                                                         {
                                                                             contact.PhysicalAddresses.HomeAddress.Street = str35;
                                                                         }
 
-                                                                        string str36 = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "hcity");
+                                                                        string str36 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "hcity");
                                                                         if (!string.IsNullOrEmpty(str36))
                                                                         {
                                                                             contact.PhysicalAddresses.HomeAddress.City = str36;
                                                                         }
 
-                                                                        string str37 = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "hstate");
+                                                                        string str37 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "hstate");
                                                                         if (!string.IsNullOrEmpty(str37))
                                                                         {
                                                                             contact.PhysicalAddresses.HomeAddress.StateOrProvince = str37;
                                                                         }
 
-                                                                        string str38 = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "nickname");
+                                                                        string str38 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "nickname");
                                                                         if (!string.IsNullOrEmpty(str38))
                                                                         {
                                                                             contact.NameInfo.Nickname = str38;
                                                                         }
 
-                                                                        string str39 = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "oaddress");
+                                                                        string str39 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "oaddress");
                                                                         if (!string.IsNullOrEmpty(str39))
                                                                         {
                                                                             contact.PhysicalAddresses.WorkAddress.Address = str39;
                                                                         }
 
-                                                                        string str40 = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "middlename");
+                                                                        string str40 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "middlename");
                                                                         if (!string.IsNullOrEmpty(str40))
                                                                         {
                                                                             contact.NameInfo.MiddleName = str40;
                                                                         }
 
-                                                                        string str41 = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "email");
+                                                                        string str41 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "email");
                                                                         if (!string.IsNullOrEmpty(str41))
                                                                         {
                                                                             // The same value serves as both the display name and
@@ -387,13 +388,13 @@ namespace QuabeNex
                                                                             contact.ElectronicAddresses.Email1.EmailAddress = str41;
                                                                         }
 
-                                                                        string str42 = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "bhomepgae");
+                                                                        string str42 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "bhomepgae");
                                                                         if (!string.IsNullOrEmpty(str42))
                                                                         {
                                                                             contact.PersonalInfo.BusinessHomePage = str42;
                                                                         }
 
-                                                                        string str43 = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "messageBodyText");
+                                                                        string str43 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "messageBodyText");
                                                                         // The text is trimmed before the emptiness test, so
                                                                         // a whitespace-only body is not stored.
                                                                         str43 = str43.Trim();
@@ -407,8 +408,8 @@ namespace QuabeNex
                                                                         MapiContactEventPropertySet events = new MapiContactEventPropertySet();
                                                                         try
                                                                         {
-                                                                            string date1 = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "gotbday");
-                                                                            string date2 = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "wed_anniv");
+                                                                            string date1 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "gotbday");
+                                                                            string date2 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "wed_anniv");
                                                                             // Each date is parsed separately with DateTime.Parse
                                                                             // in the current culture. A date that fails to parse
                                                                             // is left unset without affecting the other date or
@@ -448,7 +449,7 @@ namespace QuabeNex
                                                                         // advances.
                                                                         if (exchangeInbox != null)
                                                                         {
-                                                                            n4IXPOR7TN(exchangeInbox.Id, contact);
+                                                                            ExportToContent(exchangeInbox.Id, contact);
                                                                         }
 
                                                                         MethodInvoker showContact = delegate
@@ -488,13 +489,12 @@ namespace QuabeNex
                                                                     // The limit check comes before the calendar folder
                                                                     // is resolved, so a folder whose 31st item is a
                                                                     // calendar entry may never resolve one.
-                                                                    string calendarpath = cleanPath + StringTable.StringTable.jTItiKpoW9(30324);
+                                                                    string calendarpath = cleanPath + StringTable.StringTable.Get(30324);
 
                                                                     if (!lastStatus.ToLower().Contains(calendarpath.ToLower()))
                                                                     {
-                                                                        // Unlike the contact branch, lastStatus is
-                                                                        // overwritten with the calendar path before
-                                                                        // lastError is stripped.
+                                                                        // As in the contact branch, lastStatus takes the
+                                                                        // calendar path with lastError stripped.
                                                                         lastStatus = calendarpath;
                                                                         lastStatus = lastStatus.Replace(lastError, "");
                                                                         exchangeSentFolder = InitFolderPathID(lastStatus, "calendar");
@@ -506,7 +506,7 @@ namespace QuabeNex
                                                                         // Each field is set on its own. A start or end value
                                                                         // that fails to parse leaves that date unset and the
                                                                         // rest of the entry is still converted.
-                                                                        string startdate = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "from");
+                                                                        string startdate = bodyParser.ExtractBody(dxlfilekdata.dxldata, "from");
                                                                         if (string.IsNullOrEmpty(startdate) == false)
                                                                         {
                                                                             try
@@ -518,7 +518,7 @@ namespace QuabeNex
                                                                             }
                                                                         }
 
-                                                                        string enddate = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "to");
+                                                                        string enddate = bodyParser.ExtractBody(dxlfilekdata.dxldata, "to");
                                                                         if (string.IsNullOrEmpty(enddate) == false)
                                                                         {
                                                                             try
@@ -530,7 +530,7 @@ namespace QuabeNex
                                                                             }
                                                                         }
 
-                                                                        string busystatus = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "meeting_show_time_as");
+                                                                        string busystatus = bodyParser.ExtractBody(dxlfilekdata.dxldata, "meeting_show_time_as");
                                                                         if (!string.IsNullOrEmpty(busystatus))
                                                                         {
                                                                             try
@@ -544,7 +544,7 @@ namespace QuabeNex
                                                                             }
                                                                         }
 
-                                                                        string subject = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "subject");
+                                                                        string subject = bodyParser.ExtractBody(dxlfilekdata.dxldata, "subject");
                                                                         if (!string.IsNullOrEmpty(subject))
                                                                         {
                                                                             try
@@ -556,7 +556,7 @@ namespace QuabeNex
                                                                             }
                                                                         }
 
-                                                                        string BOARDROOM_NAME = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "location");
+                                                                        string BOARDROOM_NAME = bodyParser.ExtractBody(dxlfilekdata.dxldata, "location");
                                                                         if (!string.IsNullOrEmpty(BOARDROOM_NAME))
                                                                         {
                                                                             try
@@ -607,7 +607,7 @@ namespace QuabeNex
                                                                         }
                                                                     }
 
-                                                                    string taskpath = cleanPath + StringTable.StringTable.jTItiKpoW9(30346);
+                                                                    string taskpath = cleanPath + StringTable.StringTable.Get(30346);
 
                                                                     if (!lastStatus.ToLower().Contains(taskpath.ToLower()))
                                                                     {
@@ -621,7 +621,7 @@ namespace QuabeNex
                                                                     {
                                                                         MapiTask taskitem = new MapiTask();
 
-                                                                        string startdate = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "from");
+                                                                        string startdate = bodyParser.ExtractBody(dxlfilekdata.dxldata, "from");
                                                                         if (string.IsNullOrEmpty(startdate) == false)
                                                                         {
                                                                             try
@@ -636,7 +636,7 @@ namespace QuabeNex
                                                                         // The "due" value becomes the task's due date, while
                                                                         // the start date comes from "from", as it does for
                                                                         // calendar entries.
-                                                                        string enddate = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "due");
+                                                                        string enddate = bodyParser.ExtractBody(dxlfilekdata.dxldata, "due");
                                                                         if (string.IsNullOrEmpty(enddate) == false)
                                                                         {
                                                                             try
@@ -648,7 +648,7 @@ namespace QuabeNex
                                                                             }
                                                                         }
 
-                                                                        string subject = bodyParser.McYDpS0qWO(dxlfilekdata.dxldata, "subject");
+                                                                        string subject = bodyParser.ExtractBody(dxlfilekdata.dxldata, "subject");
                                                                         if (!string.IsNullOrEmpty(subject))
                                                                         {
                                                                             try
@@ -701,7 +701,7 @@ namespace QuabeNex
                                                                     // counter, so the same names are reused in every
                                                                     // folder. The path returned by ConvertToEml is the
                                                                     // one loaded next.
-                                                                    string tempfile = Path.GetTempPath() + value2.ToString() + StringTable.StringTable.jTItiKpoW9(30422);
+                                                                    string tempfile = Path.GetTempPath() + value2.ToString() + StringTable.StringTable.Get(30422);
                                                                     tempfile = ConvertToEml(tempfile, dxlfilekdata, false);
                                                                     MailMessage msg = MailMessage.Load(tempfile);
                                                                     // Unicode format is requested so that non-ASCII
@@ -766,7 +766,7 @@ namespace QuabeNex
                 }
 
                 // The finish page is written only after every ticked folder has been walked.
-                string previewPath = tempPath + StringTable.StringTable.jTItiKpoW9(28304);
+                string previewPath = tempPath + StringTable.StringTable.Get(28304);
 
                 // Any earlier page is removed first. The writer below also overwrites, since
                 // append is false.
@@ -780,7 +780,7 @@ namespace QuabeNex
                 StreamWriter sw = new StreamWriter(previewPath, false, Encoding.UTF8);
                 try
                 {
-                    sw.Write(StringTable.StringTable.jTItiKpoW9(30682));
+                    sw.Write(StringTable.StringTable.Get(30682));
                     sw.Close();
                 }
                 finally

@@ -1,5 +1,3 @@
-using Aspose.Email.Mapi;
-using Aspose.Email.Mime;
 using Aspose.Email.Storage.Pst;
 using DxlMailExtraction;
 using Microsoft.Exchange.WebServices.Data;
@@ -51,19 +49,19 @@ namespace QuabeNex
         private SplitContainer mainSplitContainer;
         private TreeView folderTree;
         private SplitContainer messageSplitContainer;
-        private Welbelix.FastObjectListView messageList;
+        private BrightIdeasSoftware.FastObjectListView messageList;
         private SplitContainer previewSplitContainer;
         private Panel previewPanel;
         private PictureBox logoPictureBox;
         private ImageList imageList;
         private ImageList largeIcons;
         private System.Windows.Forms.ListView attachmentList;
-        private Welbelix.OLVColumn senderColumn;
-        private Welbelix.OLVColumn attachmentColumn;
-        private Welbelix.OLVColumn dateColumn;
-        private Welbelix.OLVColumn sizeColumn;
-        private Welbelix.OLVColumn typeColumn;
-        private Welbelix.OLVColumn subjectColumn;
+        private BrightIdeasSoftware.OLVColumn senderColumn;
+        private BrightIdeasSoftware.OLVColumn attachmentColumn;
+        private BrightIdeasSoftware.OLVColumn dateColumn;
+        private BrightIdeasSoftware.OLVColumn sizeColumn;
+        private BrightIdeasSoftware.OLVColumn typeColumn;
+        private BrightIdeasSoftware.OLVColumn subjectColumn;
         private ToolStripStatusLabel statusLabel;
         private ToolStripStatusLabel progressLabel;
         private ToolStripStatusLabel countStatusLabel;
@@ -79,6 +77,7 @@ namespace QuabeNex
         private System.Windows.Forms.Label fromLabel;
         private System.Windows.Forms.Label toLabel;
         private System.Windows.Forms.Label subjectLabel;
+        private System.Windows.Forms.Label lblCc;
         private System.Windows.Forms.Label itemCountLabel;
         private TabControl tabControl;
         private TabPage htmlTabPage;
@@ -101,6 +100,7 @@ namespace QuabeNex
         private FolderInfo inboxFolder;
         private FolderInfo sentFolder;
         private FolderInfo draftsFolder;
+        private FolderInfo taskFolder;
         private string exportFileName;
         private string baseFolder;
         private string activationMessage;
