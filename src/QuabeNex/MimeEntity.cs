@@ -93,7 +93,6 @@ namespace QuabeNex
 				{
 					retVal.Append("--" + boundary + "\r\n");
 					entity.ToStringBuilder(retVal);
-					retVal.Append("\r\n");
 				}
 				retVal.Append("--" + boundary + "--\r\n");
 				return;
