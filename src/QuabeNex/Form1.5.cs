@@ -318,12 +318,12 @@ namespace QuabeNex
                 }
                 cc = bodyParser.ExtractBody(message.dxldata, "cc");
                 bcc = bodyParser.ExtractBody(message.dxldata, "bcc");
-                date = bodyParser.ExtractBody(message.dxldata, "postedDate");
+                date = bodyParser.ExtractBody(message.dxldata, "PostedDate");
                 // The posted date is used first, and the delivered date only when the posted date
                 // is absent.
                 if (string.IsNullOrEmpty(date))
                 {
-                    date = bodyParser.ExtractBody(message.dxldata, "delivereddate");
+                    date = bodyParser.ExtractBody(message.dxldata, "DeliveredDate");
                 }
                 string from1;
                 from1 = bodyParser.ExtractBody(message.dxldata, "from");

@@ -81,6 +81,7 @@ namespace QuabeNex.Tests
 
             MimeMessage mail = MimeMessage.Load(Item("A", "mail1.eml"));
             Assert.Equal("Quarterly report", mail.Subject);
+            Assert.Equal(new DateTime(2024, 3, 5, 10, 20, 0), mail.Date.LocalDateTime);
             Assert.Equal(new[] { "ann@example.org", "bob@example.org" }, mail.To.Mailboxes.Select(m => m.Address));
             MimePart attachment = (MimePart)mail.Attachments.Single();
             Assert.Equal("report.txt", attachment.FileName);

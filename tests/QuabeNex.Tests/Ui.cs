@@ -182,7 +182,7 @@ namespace QuabeNex.Tests
                 { "From", "Erin Sender <erin@example.org>" },
                 { "SendTo", "ann@example.org;bob@example.org" },
                 { "cc", "Carol Copy <carol@example.org>" },
-                { "postedDate", "2024-03-05 10:20:00" },
+                { "PostedDate", "2024-03-05 10:20:00" },
             }, new KeyValuePair<string, byte[]>(attachmentName, Encoding.ASCII.GetBytes("attachment of " + subject)));
         }
 
