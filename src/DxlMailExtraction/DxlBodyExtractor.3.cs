@@ -105,7 +105,7 @@ namespace DxlMailExtraction
 
         public string ConvertElementToText(XmlNode node)
         {
-            string str1 = "<'";
+            string str1 = "<ol style=\"";
             string str2 = "";
             if (node.Attributes.Count > 0)
             {
@@ -175,7 +175,7 @@ namespace DxlMailExtraction
                                 str4 = attribute.Value;
                         }
                     }
-                    str3 = str3 + str4 + "</object>";
+                    str3 = str3 + "<object lang='" + str4 + "'>" + childNode.InnerText + "</object>";
                 }
                 else
                 {
@@ -212,11 +212,15 @@ namespace DxlMailExtraction
                 }
                 else if (childNode.Name == "h1")
                 {
+                    if (childNode.HasChildNodes)
+                        str1 += this.ExtractTextFromXml(childNode);
                     if (flag)
                         str1 += Environment.NewLine;
                 }
                 else if (childNode.Name == "h2")
                 {
+                    if (childNode.HasChildNodes)
+                        str1 += this.ExtractTextFromXml(childNode);
                     if (flag)
                         str1 += Environment.NewLine;
                 }

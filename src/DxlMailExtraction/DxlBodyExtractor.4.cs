@@ -24,19 +24,18 @@ namespace DxlMailExtraction
             string _dxlstring = "";
             string _lineData;
             StringBuilder _stringbuilder = new StringBuilder();
-            // Reads the file line by line so that any line declaring a namespace can be dropped
+            // Reads the file line by line so that a default namespace declaration can be dropped
             // before parsing. That keeps element names unprefixed, so the plain name checks such
             // as "document" and "item" below still match.
             StreamReader reader = System.IO.File.OpenText(dxlfile);
             while (!reader.EndOfStream)
             {
                 _lineData = reader.ReadLine();
-                // The whole line is blanked, not just the attribute, so an element whose start tag
-                // shares a line with an xmlns declaration is lost too. An empty line is still
-                // appended, so the line count stays the same.
+                // Only the attribute is removed, so an element whose start tag shares a line with
+                // an xmlns declaration is kept.
                 if (_lineData.ToLower().Contains("xmlns="))
                 {
-                    _lineData = "";
+                    _lineData = Regex.Replace(_lineData, "\\s*xmlns=(\"[^\"]*\"|'[^']*')", "", RegexOptions.IgnoreCase);
                 }
                 _stringbuilder.AppendLine(_lineData);
             }
@@ -244,11 +243,9 @@ namespace DxlMailExtraction
                                                             value = ReplaceIn(new StringBuilder(value, value.Length * 2), "\n", "");
                                                             value = value.Replace("\t", "");
                                                             string[] data = value.Split(keywords, StringSplitOptions.RemoveEmptyEntries);
-                                                            // This throws IndexOutOfRangeException when the
-                                                            // decoded text is empty or consists only of
-                                                            // separators. The outer catch then turns the whole
-                                                            // file into null.
-                                                            value = data[0];
+                                                            // Decoded text that is empty or consists only of
+                                                            // separators gives an empty value.
+                                                            value = data.Length > 0 ? data[0] : "";
                                                             if (node2.Attributes.Count > 0)
                                                             {
                                                                 // The key is the table's first attribute value, the
@@ -398,10 +395,6 @@ namespace DxlMailExtraction
                             string itemline = item;
                             if (itemline.ToLower().Contains("charset="))
                             {
-                                // "(.*)" matches an empty tail as well, so this first pattern
-                                // succeeds whenever the line contains "charset=". In that case the
-                                // code below, which reads the charset value, is skipped and
-                                // encoding stays empty.
                                 Regex r = new Regex("(charset=(.*))");
                                 Match m = r.Match(itemline.ToLower());
                                 if (!m.Success)
@@ -409,16 +402,16 @@ namespace DxlMailExtraction
                                     r = new Regex("(charset=(.*))[\r\n]+");
                                     itemline = itemline + Environment.NewLine;
                                     m = r.Match(itemline.ToLower());
-                                    if (m.Success)
+                                }
+                                if (m.Success)
+                                {
+                                    string _charset = m.Value;
+                                    _charset = _charset.Replace("charset=", "");
+                                    if (!string.IsNullOrEmpty(_charset))
                                     {
-                                        string _charset = m.Value;
-                                        _charset = _charset.Replace("charset=", "");
-                                        if (!string.IsNullOrEmpty(_charset))
-                                        {
-                                            _charset = _charset.Replace("\"", "");
-                                            _charset = _charset.Trim();
-                                            encoding = _charset;
-                                        }
+                                        _charset = _charset.Replace("\"", "");
+                                        _charset = _charset.Trim();
+                                        encoding = _charset;
                                     }
                                 }
 
@@ -427,14 +420,11 @@ namespace DxlMailExtraction
                             // true and later contenttype lines are copied as ordinary text.
                             if (!start && itemline.ToLower().Contains("contenttype="))
                             {
-                                // The input is lowercased but the pattern has "Text" and
-                                // "RICHTEXT" in capitals, so only "html" can match. Text and rich
-                                // text lines leave messagetype empty.
-                                Regex r = new Regex("contenttype=((html)|(Text)|(RICHTEXT))");
+                                Regex r = new Regex("contenttype=((html)|(text)|(richtext))");
                                 Match m = r.Match(itemline.ToLower());
                                 if (!m.Success)
                                 {
-                                    r = new Regex("contenttype=((html)|(Text)|(RICHTEXT))[\r\n]+");
+                                    r = new Regex("contenttype=((html)|(text)|(richtext))[\r\n]+");
                                     itemline = itemline + Environment.NewLine;
                                     m = r.Match(itemline.ToLower());
                                 }
@@ -535,12 +525,10 @@ namespace DxlMailExtraction
                             string _TEMPDate = "";
                             if (_datetime.Contains(" GMT"))
                             {
-                                // Splitting on ',' keeps only the text before the first comma. A
-                                // "ddd, dd MMM yyyy" string is cut down to the weekday, so the
-                                // exact formats below cannot match. When both exact parses fail,
-                                // _dateret keeps its default value and that default date is
-                                // returned as text.
-                                _TEMPDate = _datetime.Split(',')[0];
+                                // Only the text before "GMT" is kept, with its trailing space, as
+                                // the first exact format expects. When both exact parses fail,
+                                // _dateret keeps its default value and "" is returned.
+                                _TEMPDate = _datetime.Split(new string[] { "GMT" }, StringSplitOptions.None)[0];
                             }
                             if (_TEMPDate.Contains(".0,0"))
                             {
@@ -564,7 +552,7 @@ namespace DxlMailExtraction
                                     }
                                 }
                             }
-                            _datetime = _dateret.ToString();
+                            _datetime = _dateret == new DateTime() ? "" : _dateret.ToString();
                         }
                         else
                         {

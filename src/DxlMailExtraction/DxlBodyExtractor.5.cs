@@ -17,9 +17,7 @@ namespace DxlMailExtraction
 
         /// <summary>
         /// Scans the nodes in order and returns the value of the first node whose lower-cased key
-        /// contains fieldName; an empty string comes back when none matches. The named fields stop
-        /// at the first match, but the final branch does not break, so a later matching node
-        /// overwrites the result.
+        /// contains fieldName; an empty string comes back when none matches.
         /// </summary>
         public string ExtractBody(List<NodeDataValue> nodes, string fieldName)
         {
@@ -39,11 +37,11 @@ namespace DxlMailExtraction
                 value = FirstSegment(value);
                 if (key.Contains(fieldName.ToLower()) && fieldName == "cc")
                 {
-                    // Quote, less-than and greater-than entities all become "<", so the delimiter
-                    // passed to CleanText afterwards sees one character in place of three.
-                    value = value.Replace("&quot;", "<");
+                    // Each entity becomes its own character, so CleanText afterwards removes the
+                    // ">" of an address.
+                    value = value.Replace("&quot;", "\"");
                     value = value.Replace("&lt;", "<");
-                    value = value.Replace("&gt;", "<");
+                    value = value.Replace("&gt;", ">");
                     result = value;
 
                     if (value.Contains("cc"))
@@ -191,6 +189,7 @@ namespace DxlMailExtraction
                     // lower-cased field name.
                     if (node.type == "multivaluenode") { try { result = NormalizeDate(result); } catch { } }
                     else { result = CleanText(result, fieldName.ToLower()); }
+                    break;
                 }
             }
 

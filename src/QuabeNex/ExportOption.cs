@@ -43,8 +43,8 @@ namespace QuabeNex
         }
 
         /// <summary>
-        /// Only this button sets CancelProcess to true. Load resets it to false each time the form
-        /// is shown.
+        /// Load sets CancelProcess to true each time the form is shown, so closing the window any
+        /// way but OK counts as cancelled.
         /// </summary>
         private void btnCancel_Click(object o, EventArgs a)
         {
@@ -61,7 +61,7 @@ namespace QuabeNex
                 MessageBox.Show("Please select destination path first", StringTable.StringTable.Get(456));
                 return;
             }
-            // Cleared again so the caller reads a confirmed run with a path and a mode.
+            // Cleared so the caller reads a confirmed run with a path and a mode.
             CancelProcess = false;
             this.Close();
         }
@@ -81,6 +81,7 @@ namespace QuabeNex
                     this.txtSavePath.Text = destinationPath;
                 }
             }
+            folderBrowserDialog.Dispose();
         }
 
         /// <summary>
@@ -89,7 +90,7 @@ namespace QuabeNex
         /// </summary>
         private void ExportOption_Load(object o, EventArgs a)
         {
-            CancelProcess = false;
+            CancelProcess = true;
             export_mode = StringTable.StringTable.Get(30214);
         }
 

@@ -26,8 +26,7 @@ namespace QuabeNex
         /// <summary>
         /// Converts one MAPI message to an EWS mail item by round-tripping it through a temporary
         /// .eml file, so the server receives the full MIME content. A failure while writing the
-        /// file or building the item is shown to the user. A failure while saving to the server is
-        /// ignored, and the caller moves on.
+        /// file, building the item or saving it to the server is shown to the user.
         /// </summary>
         private void SaveMessageAsItem(FolderId folderID, MapiMessage objMailMessage)
         {
@@ -51,13 +50,14 @@ namespace QuabeNex
 
                 try
                 {
-                    // The temporary .eml is removed only after the server accepts the item. If the
-                    // save throws, the catch below leaves the file in tempPath.
+                    // The temporary .eml is removed whether or not the server accepts the item.
                     emailMessage.Save(folderID);
                     System.IO.File.Delete(rfc); //if temp location file was in disk
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    System.IO.File.Delete(rfc);
+                    MessageBox.Show(ex.Message);
                 }
                 emailMessage = null;
             }
@@ -197,13 +197,10 @@ namespace QuabeNex
                         }
 
                         string HomeCountryCode = contact.PhysicalAddresses.HomeAddress.CountryCode;
-                        if (!string.IsNullOrEmpty(HomeCountryCode))
+                        if (!string.IsNullOrEmpty(HomeCountryCode) && string.IsNullOrEmpty(HomeCountry))
                         {
-                            // Appends the country code directly after the country with no
-                            // separator. For example, "Germany" plus "DE" gives "GermanyDE". With
-                            // no country, the field holds just the code, because += on a null
-                            // string yields the right-hand text.
-                            homeAddress.CountryOrRegion += HomeCountryCode;
+                            // The country code stands in only when there is no country.
+                            homeAddress.CountryOrRegion = HomeCountryCode;
                         }
 
                         string HomePostalCode = contact.PhysicalAddresses.HomeAddress.PostalCode;
@@ -580,11 +577,9 @@ namespace QuabeNex
 
                     try
                     {
-                        // A server-side save failure is ignored. The contact is dropped silently,
-                        // and no message box appears for it.
                         outlookContact.Save(folderID);
                     }
-                    catch (Exception) { }
+                    catch (Exception ex) { MessageBox.Show(ex.Message); }
 
 
                 }
@@ -597,8 +592,8 @@ namespace QuabeNex
         }
         /// <summary>
         /// Copies body, attachments, subject, location and the start/end times of a MAPI calendar
-        /// item into an EWS Appointment, then saves it. Every failure is ignored, including errors
-        /// in the outer block.
+        /// item into an EWS Appointment, then saves it. A failed save is shown; other failures are
+        /// ignored, including errors in the outer block.
         /// </summary>
         private void ExportAppointment(FolderId folderID, MapiCalendar appointment)
         {
@@ -644,8 +639,9 @@ namespace QuabeNex
                     {
                         outlooAppContact.Save(folderID);
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
+                        MessageBox.Show(ex.Message);
                     }
                 }
             }
@@ -655,7 +651,8 @@ namespace QuabeNex
         }
         /// <summary>
         /// Copies a MAPI task's body, attachments, subject, start date and due date into an EWS
-        /// Task and saves it. A null task creates nothing, and every failure is ignored.
+        /// Task and saves it. A null task creates nothing; a failed save is shown, and every other
+        /// failure is ignored.
         /// </summary>
         private void ExportTask(FolderId folderID, MapiTask task)
         {
@@ -697,8 +694,9 @@ namespace QuabeNex
                     {
                         taskObj.Save(folderID);
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
+                        MessageBox.Show(ex.Message);
                     }
 
                 }

@@ -588,7 +588,7 @@ namespace QuabeNex
                         }
                         catch (UnauthorizedAccessException)
                         {
-                            parentNode.Nodes.Add("Access denied");
+                            folderTree.Invoke(new MethodInvoker(delegate () { parentNode.Nodes.Add("Access denied"); }));
                         }
 
 
@@ -598,7 +598,7 @@ namespace QuabeNex
             }
             catch (UnauthorizedAccessException)
             {
-                parentNode.Nodes.Add("Access denied");
+                folderTree.Invoke(new MethodInvoker(delegate () { parentNode.Nodes.Add("Access denied"); }));
             }
 
         }

@@ -194,10 +194,13 @@ namespace QuabeNex
                             int totalEmailCount = folderObj.GetFiles().Count();
                             foreach (FileInfo fl in folderObj.GetFiles())
                             {
-                                
+                                // A cancel from the progress window ends the scan, and the folder
+                                // keeps no cached list.
+                                if (exportWorker.CancellationPending)
+                                    return;
 
                                 string s_extension = fl.Extension;
-                                if (s_extension == ".dxl")
+                                if (s_extension.ToLower() == ".dxl")
                                 {
 
                                     try
@@ -394,9 +397,9 @@ namespace QuabeNex
 
 
                                     }
-                                    catch
+                                    catch (Exception exxx)
                                     {
-
+                                        MessageBox.Show(exxx.Message);
                                     }
 
 

@@ -338,10 +338,10 @@ namespace QuabeNex
                         }
                         using (StreamWriter writer = new StreamWriter(path, false, Encoding.UTF8))
                         {
+                            this.bodyTextBox.Text = str6;
                             if (!string.IsNullOrEmpty(str6))
                             {
                                 writer.Write(str6);
-                                this.bodyTextBox.Text = str6;
                                 writer.Close();
                             }
                         }
@@ -528,8 +528,9 @@ namespace QuabeNex
                     MessageBox.Show(exception.Message);
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message);
             }
         }
     }

@@ -16,16 +16,17 @@ namespace QuabeNex
     {
         /// <summary>
         /// Returns true only when the whole buffer was written; any failure is written to the
-        /// console and reported as false. The stream is closed only on the success path, so a
-        /// failure inside Write leaves it to the finalizer.
+        /// console and reported as false. The stream is closed on both paths.
         /// </summary>
         private bool WriteBytesToFile(string path, byte[] data)
         {
             try
             {
-                FileStream output = new FileStream(path, FileMode.Create, FileAccess.Write);
-                output.Write(data, 0, data.Length);
-                output.Close();
+                using (FileStream output = new FileStream(path, FileMode.Create, FileAccess.Write))
+                {
+                    output.Write(data, 0, data.Length);
+                    output.Close();
+                }
                 return true;
             }
             catch (Exception ex)
@@ -55,9 +56,8 @@ namespace QuabeNex
             // before the colon.
             msgbody = Regex.Replace(msgbody, "background[ ]{0,1}:[ ]{0,1}([#0-9a-z]{0,12})\\;", "", RegexOptions.IgnoreCase | RegexOptions.Singleline);
             msgbody = Regex.Replace(msgbody, "bgcolor[ ]{0,1}=\"([#0-9a-z]{0,12})\"", "", RegexOptions.IgnoreCase | RegexOptions.Singleline);
-            // The pattern has no word boundary, so it also removes the "color:...;" tail of longer
-            // property names that end in "color".
-            msgbody = Regex.Replace(msgbody, "color:[ ]{0,1}([#a-z0-9]{0,12})\\;", "", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+            // Longer property names that end in "color", such as "border-color", are left whole.
+            msgbody = Regex.Replace(msgbody, "(?<![-\\w])color:[ ]{0,1}([#a-z0-9]{0,12})\\;", "", RegexOptions.IgnoreCase | RegexOptions.Singleline);
             msgbody = Regex.Replace(msgbody, "mso-highlight:[ ]{0,1}([#0-9a-z]{0,12})\\;", "", RegexOptions.IgnoreCase | RegexOptions.Singleline);
             msgbody = Regex.Replace(msgbody, "mso-highlight[ ]{0,1}:[ ]{0,1}([#0-9a-z]{0,12})\\;", "", RegexOptions.IgnoreCase | RegexOptions.Singleline);
             msgbody = msgbody.Replace("\\'", "");
@@ -272,13 +272,13 @@ namespace QuabeNex
                             // set default type for the folder
                             if (FolderType == "")
                             {
-                                if (folder == "Outbox") FolderType = "IPF.Appointment";
+                                if (folder == "Outbox") FolderType = "IPF.Note";
                                 else if (folder == "Inbox") FolderType = "IPF.Note";
                                 else if (folder == "Calendar") FolderType = "IPF.Appointment";
                                 else if (folder == "Contacts") FolderType = "IPF.Contact";
                                 else if (folder == "task") FolderType = "IPF.Task";
                                 else if (folder == "Notes") FolderType = "IPF.StickyNote";
-                                else FolderType = "IPF.Appointment";
+                                else FolderType = "IPF.Note";
                             }
                             currentFolder = currentFolder.AddSubFolder(folder, FolderType);
                         }
@@ -295,7 +295,7 @@ namespace QuabeNex
 
         /// <summary>
         /// Builds a multipart/mixed EML from the DXL fields and writes it to mailpath. Any failure
-        /// is swallowed, so mailpath is returned even when no file was written.
+        /// is shown, and mailpath is returned even when no file was written.
         /// </summary>
         private string ConvertToEml(string mailpath, dxlfiledataobject message, bool attchmentfiller)
         {
@@ -598,11 +598,13 @@ namespace QuabeNex
                                 attachment.ContentTransferEncoding = ContentTransferEncoding_enum.Base64;
                                 attachment.ContentDisposition_FileName = filenameandpath;
                                 // The part is read from the temp file. If writing that file
-                                // failed, DataFromFile fails and the attachment is dropped.
+                                // failed, DataFromFile fails and the attachment is dropped with a
+                                // message.
                                 attachment.DataFromFile(FilePath);
                             }
-                            catch (Exception)
+                            catch (Exception ex)
                             {
+                                MessageBox.Show(ex.Message);
                             }
                         }
                     }
@@ -699,8 +701,9 @@ namespace QuabeNex
 
             }
 
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message);
             }
             return mailpath;
         }

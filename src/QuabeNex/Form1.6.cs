@@ -51,8 +51,8 @@ namespace QuabeNex
         private void ApplyBodiesToTask(Aspose.Email.Mapi.MapiTask item, dxlfiledataobject fileData)
         {
             // Any exception, including one from parsing, decoding or a null MessageBody in the
-            // first branch, is swallowed, leaving the item with whatever body had been set before
-            // the failure.
+            // first branch, is shown, and the item keeps whatever body had been set before the
+            // failure.
             try
             {
                 fileData.Body = bodyParser.ExtractMessageBodies(fileData.dxldata, StringTable.StringTable.Get(11646));
@@ -117,8 +117,9 @@ namespace QuabeNex
                     }
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message);
             }
         }
         /// <summary>
@@ -128,8 +129,8 @@ namespace QuabeNex
         /// </summary>
         private void ApplyBodiesToCalendar(Aspose.Email.Mapi.MapiCalendar item, dxlfiledataobject fileData)
         {
-            // As in the task version, failures are swallowed silently and leave any body already
-            // set on the item.
+            // As in the task version, failures are shown and leave any body already set on the
+            // item.
             try
             {
                 fileData.Body = bodyParser.ExtractMessageBodies(fileData.dxldata, StringTable.StringTable.Get(11646));
@@ -187,8 +188,9 @@ namespace QuabeNex
                     }
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message);
             }
         }
         /// <summary>
@@ -197,8 +199,8 @@ namespace QuabeNex
         /// </summary>
         private void ApplyBodiesToMessage(Aspose.Email.Mapi.MapiMessage item, dxlfiledataobject fileData)
         {
-            // As in the other two methods, any exception is swallowed, so a failed section leaves
-            // the message with its earlier body.
+            // As in the other two methods, any exception is shown, and a failed section leaves the
+            // message with its earlier body.
             try
             {
                 fileData.Body = bodyParser.ExtractMessageBodies(fileData.dxldata, StringTable.StringTable.Get(11646));
@@ -256,8 +258,9 @@ namespace QuabeNex
                     }
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message);
             }
         }
         #endregion

@@ -148,7 +148,7 @@ namespace QuabeNex
                 try
                 {
                     // GetFiles lists only the top level of the folder. A missing or unreadable
-                    // folder is swallowed by the outer catch and the next folder continues.
+                    // folder is shown by the outer catch and the next folder continues.
                     FileInfo[] files = new DirectoryInfo(folderEntry.TreeNode.FullPath).GetFiles();
                     if (files.Length == 0)
                     {
@@ -196,8 +196,7 @@ namespace QuabeNex
                                     break;
                                 }
                                 // Contact failures are shown in a message box and the loop
-                                // continues. Calendar and task failures below are dropped
-                                // silently.
+                                // continues, as are calendar and task failures below.
                                 try
                                 {
                                     MapiContact contact = CreateMapiContact(dxl);
@@ -228,8 +227,9 @@ namespace QuabeNex
                                     sentFolder.AddMapiMessageItem(calendar);
                                     ShowItemProgress(count, StringTable.Get(30286) + calendar.Subject);
                                 }
-                                catch
+                                catch (Exception ex)
                                 {
+                                    MessageBox.Show(ex.Message);
                                 }
                             }
                             else if (IsTaskDocType(dxl.doctype))
@@ -251,8 +251,9 @@ namespace QuabeNex
                                     taskFolder.AddMapiMessageItem(task);
                                     ShowItemProgress(count, StringTable.Get(30386) + task.Subject);
                                 }
-                                catch
+                                catch (Exception ex)
                                 {
+                                    MessageBox.Show(ex.Message);
                                 }
                             }
                             else
@@ -276,8 +277,9 @@ namespace QuabeNex
                         }
                     }
                 }
-                catch
+                catch (Exception ex)
                 {
+                    MessageBox.Show(ex.Message);
                 }
             }
         }
@@ -333,13 +335,14 @@ namespace QuabeNex
                                     MapiContact contact = CreateMapiContact(dxl);
                                     try
                                     {
-                                        // A failing save is swallowed and progress still advances.
+                                        // A failing save is shown and progress still advances.
                                         // That includes a null subject, which throws inside
                                         // GetItemFileName because the call sits in this try.
                                         contact.Save(GetItemFileName(outputDir, contact.Subject, count, StringTable.Get(30462)), ContactSaveFormat.Msg);
                                     }
-                                    catch
+                                    catch (Exception ex)
                                     {
+                                        MessageBox.Show(ex.Message);
                                     }
                                     ShowItemProgress(count, StringTable.Get(30286) + contact.Subject);
                                 }

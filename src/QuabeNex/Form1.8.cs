@@ -82,17 +82,17 @@ namespace QuabeNex
                 string[] foldernames = folderpath.Split(Path.DirectorySeparatorChar);
                 // Collapse item-class variants onto one folder class. Any class not listed ends up
                 // as "IPF.Note", so a folder is always created with a class.
-                if (foldertype == "IPF.Appointment" || foldertype == "IPF.Appointment.Occurrence")
+                if (foldertype == "IPF.Appointment" || foldertype == "IPF.Appointment.Occurrence" || foldertype == "calendar")
                 {
                     foldertype = "IPF.Appointment";
                 }
-                else if (foldertype == "IPF.Contact" || foldertype == "IPF.Contact.MicrosoftExchangeContactFolderExternal")
+                else if (foldertype == "IPF.Contact" || foldertype == "IPF.Contact.MicrosoftExchangeContactFolderExternal" || foldertype == "address")
                 {
                     foldertype = "IPF.Contact";
                 }
-                else if (foldertype == "IPF.Task" || foldertype == "IPF.Note")
+                else if (foldertype == "IPF.Task" || foldertype == "task")
                 {
-                    foldertype = "IPF.Note";
+                    foldertype = "IPF.Task";
                 }
                 else if (foldertype == "IPF.StickyNote" || foldertype == "IPF.StickyNote.MicrosoftOutlook.StickyNote.Color")
                 {
@@ -176,6 +176,9 @@ namespace QuabeNex
                         }
                         catch (Exception)
                         {
+                            // A level that cannot be listed or saved ends the walk, so no later
+                            // name is created in the wrong place.
+                            throw;
                         }
                     }
                 }
@@ -183,9 +186,9 @@ namespace QuabeNex
             }
             catch (Exception)
             {
-                // A failure outside the per-name loop, such as the root bind, yields null rather
-                // than an exception.
-                return null;
+                // Any failure, such as the root bind, reaches the caller, which falls back to the
+                // Inbox.
+                throw;
 
             }
         }

@@ -26,7 +26,7 @@ namespace QuabeNex
         /// <summary>
         /// BackgroundWorker DoWork handler, so it runs off the UI thread. Every change to a control
         /// goes through Invoke when InvokeRequired is true. Any exception escaping the per-folder
-        /// work lands in the empty catch at the end, so the worker finishes silently.
+        /// work lands in the catch at the end, which shows it before the worker finishes.
         /// </summary>
         private void ConvertFolders(object sender, DoWorkEventArgs e)
         {
@@ -64,8 +64,10 @@ namespace QuabeNex
                         string cleanPath = folderPath.Replace(lastError, "");
                         // The folder resolved here receives everything that falls through to the
                         // mail branch. Contacts, calendar entries and tasks resolve their own
-                        // folders further down.
+                        // folders further down, which also sets currentFolder, so the mail
+                        // folder is kept apart.
                         currentFolder = InitFolderPathID(cleanPath, "");
+                        Folder mailFolder = currentFolder;
 
                         try
                         {
@@ -104,9 +106,9 @@ namespace QuabeNex
                                     {
                                         string ext = filee.Extension;
 
-                                        // The comparison is case-sensitive, so a file ending in
-                                        // ".DXL" is skipped.
-                                        if (ext == ".dxl")
+                                        // The comparison ignores case, so a file ending in ".DXL"
+                                        // is converted too.
+                                        if (ext.ToLower() == ".dxl")
                                         {
                                             try
                                             {
@@ -255,9 +257,7 @@ namespace QuabeNex
                                                                         string str15 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "phonenumber");
                                                                         if (!string.IsNullOrEmpty(str15))
                                                                         {
-                                                                            // The "phonenumber" value is stored as the home fax
-                                                                            // number, not as a telephone.
-                                                                            contact.ElectronicAddresses.HomeFax.FaxNumber = str15;
+                                                                            contact.Telephones.HomeTelephoneNumber = str15;
                                                                         }
                                                                         string str16 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "homepage");
                                                                         if (!string.IsNullOrEmpty(str16))
@@ -714,9 +714,9 @@ namespace QuabeNex
                                                                     ApplyBodiesToMessage(message, dxlfilekdata);
                                                                     // Mail is saved into the folder resolved from the
                                                                     // tree path at the top of this folder's loop.
-                                                                    if (currentFolder != null)
+                                                                    if (mailFolder != null)
                                                                     {
-                                                                        SaveMessageAsItem(currentFolder.Id, message);
+                                                                        SaveMessageAsItem(mailFolder.Id, message);
                                                                     }
 
                                                                     MethodInvoker showMessage = delegate
@@ -735,8 +735,9 @@ namespace QuabeNex
                                                                 }
                                                             }
                                                         }
-                                                        catch
+                                                        catch (Exception ex)
                                                         {
+                                                            MessageBox.Show(ex.Message);
                                                         }
                                                     }
 
@@ -748,10 +749,8 @@ namespace QuabeNex
                                             }
                                             catch (Exception ex)
                                             {
-                                                // Failures in parsing or in the mail branch show a
-                                                // dialog and the loop continues with the next file.
-                                                // Failures inside the type branches are swallowed by
-                                                // the empty catch above.
+                                                // Failures in parsing show a dialog and the loop
+                                                // continues with the next file.
                                                 MessageBox.Show(ex.Message);
                                             }
                                         }
@@ -759,8 +758,9 @@ namespace QuabeNex
                                 }
                             }
                         }
-                        catch
+                        catch (Exception ex)
                         {
+                            MessageBox.Show(ex.Message);
                         }
                     }
                 }
@@ -813,8 +813,9 @@ namespace QuabeNex
                     showPreview();
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message);
             }
         }
     }

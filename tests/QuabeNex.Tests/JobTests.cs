@@ -94,6 +94,22 @@ namespace QuabeNex.Tests
         }
 
         [Fact]
+        public void SelectFolder_CancelStopsTheScan_AndCachesNothing()
+        {
+            for (int i = 0; i < 100; i++)
+            {
+                Ui.WriteMail(Path.Combine(root, "sub", "deeper"), "mail" + i, "Mail " + i, "a.txt");
+            }
+            Ui.OpenFolder(form, root);
+            Ui.OnShown<AlertForm>(progress => Ui.Control(progress, "Cancel").PerformClick());
+
+            SelectFolder("deeper");
+
+            Assert.InRange(MessageList.Items.Count, 0, 99);
+            Assert.Null(Ui.Get<clsFolderList>(form, "selectedFolder").MessageHeaderList);
+        }
+
+        [Fact]
         public void SelectFolder_ListsTheMailTypesOnly()
         {
             string folder = Path.Combine(root, "sub", "deeper");
@@ -214,6 +230,21 @@ namespace QuabeNex.Tests
                 string[] folders = pst.Entries.Select(e => e.FullName).Where(n => n.EndsWith("/")).ToArray();
                 Assert.Equal(new[] { "Calendar/", "Inbox/", "Contacts/", "Outbox/", "S29524/", "S29540/", "S29564/", "sub/", "sub/deeper/" }, folders);
             }
+        }
+
+        [Fact]
+        public void Export_DialogClosedByItsWindowButton_ExportsNothing()
+        {
+            Ui.OpenFolder(form, root);
+            Ui.OnShown<ExportOption>(dialog =>
+            {
+                dialog.destinationPath = Ui.NewDir();
+                dialog.Close();
+            });
+
+            Ui.Call(form, "OnExportClicked", form, EventArgs.Empty);
+
+            Assert.Null(Ui.Get<BackgroundWorker>(form, "loadWorker"));
         }
 
         [Fact]

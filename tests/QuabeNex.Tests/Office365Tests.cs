@@ -67,6 +67,10 @@ namespace QuabeNex.Tests
             {
                 { "displayname", "Ann Contact" }, { "familyname", "Contact" }, { "email", "ann@example.org" }, { "cellular", "555-0101" },
             });
+            for (int i = 2; i <= 6; i++)
+            {
+                Ui.WriteMail(Path.Combine(root, "A"), "mail" + i, "Quarterly report", "report.txt");
+            }
             Ui.WriteDxl(Path.Combine(root, "B", "calendar.dxl"), "calendar", new string[,]
             {
                 { "subject", "Planning" }, { "from", "2024-03-05 10:00:00" }, { "to", "2024-03-05 11:00:00" }, { "location", "Room 1" },
@@ -92,6 +96,11 @@ namespace QuabeNex.Tests
             }
             Assert.Contains("ExtendedProperty[0x0E07]: 1", File.ReadAllText(Item("A", "mail1.txt")));
             Assert.Equal("IPF.Note", File.ReadAllText(Item("A", ".folderclass")));
+            Assert.Equal(6, Directory.GetFiles(Item("A", ""), "*.eml").Length);
+            Assert.Empty(Directory.GetFiles(Item("AS30266", ""), "*.eml"));
+            Assert.Equal("IPF.Contact", File.ReadAllText(Item("AS30266", ".folderclass")));
+            Assert.Equal("IPF.Appointment", File.ReadAllText(Item("BS30324", ".folderclass")));
+            Assert.Equal("IPF.Task", File.ReadAllText(Item("BS30346", ".folderclass")));
 
             string contact = File.ReadAllText(Item("AS30266", "contact1.txt"));
             Assert.Contains("DisplayName: Ann Contact\n", contact);
@@ -109,6 +118,54 @@ namespace QuabeNex.Tests
             Assert.Contains("Subject: File report\n", task);
             Assert.Contains("DueDate: 2024-03-08T17:00:00\n", task);
             Assert.True(Ui.Get<TreeView>(form, "folderTree").Enabled);
+        }
+
+        [Fact]
+        public void Upload_AFolderTheMailboxCannotCreate_GoesToTheInbox()
+        {
+            Ui.WriteMail(Directory.CreateDirectory(Path.Combine(root, "A", "Sub")).FullName, "mail1", "Quarterly report", "report.txt");
+            Directory.CreateDirectory(Path.Combine(mailbox, "user@example.org"));
+            File.WriteAllText(Item("A", ""), "not a folder");
+            Ui.OpenFolder(form, root);
+
+            Upload("secret");
+
+            Assert.True(File.Exists(Item("Inbox", "mail1.eml")));
+            Assert.False(Directory.Exists(Item("Sub", "")));
+        }
+
+        [Fact]
+        public void Upload_ShowsEachItemTheMailboxRefuses_AndKeepsNoTempFile()
+        {
+            Ui.WriteMail(Path.Combine(root, "A"), "mail1", "Quarterly report", "report.txt");
+            Ui.WriteDxl(Path.Combine(root, "A", "contact.dxl"), "contact", new string[,] { { "displayname", "Ann Contact" } });
+            Ui.WriteDxl(Path.Combine(root, "B", "calendar.dxl"), "calendar", new string[,] { { "subject", "Planning" } });
+            Ui.WriteDxl(Path.Combine(root, "B", "task.dxl"), "task", new string[,] { { "subject", "File report" } });
+            foreach (string taken in new[] { Item("A", "mail1.txt"), Item("AS30266", "contact1.txt"), Item("BS30324", "appointment1.txt"), Item("BS30346", "task1.txt") })
+            {
+                Directory.CreateDirectory(taken);
+            }
+            Ui.OpenFolder(form, root);
+            string temp = Ui.Get<string>(form, "tempPath");
+            int tempMails = Directory.GetFiles(temp, "*.eml").Length;
+            List<string> shown = new List<string>();
+            Timer answer = new Timer { Interval = 50 };
+            answer.Tick += delegate
+            {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm");
+                if (box != null)
+                {
+                    shown.Add(Ui.Get<string>(box, "msgbox_text"));
+                    Ui.Control(box, "OK").PerformClick();
+                }
+            };
+            answer.Start();
+
+            Upload("secret");
+            answer.Stop();
+
+            Assert.Equal(4, shown.Count);
+            Assert.Equal(tempMails, Directory.GetFiles(temp, "*.eml").Length);
         }
 
         [Fact]
