@@ -50,15 +50,14 @@ namespace QuabeNex
 
                 try
                 {
-                    // The temporary .eml is removed whether or not the server accepts the item.
                     emailMessage.Save(folderID);
-                    System.IO.File.Delete(rfc); //if temp location file was in disk
                 }
                 catch (Exception ex)
                 {
-                    System.IO.File.Delete(rfc);
                     MessageBox.Show(ex.Message);
                 }
+                // The temporary .eml is removed whether or not the server accepts the item.
+                System.IO.File.Delete(rfc); //if temp location file was in disk
                 emailMessage = null;
             }
             catch (Exception ex)

@@ -25,7 +25,6 @@ namespace QuabeNex
                 using (FileStream output = new FileStream(path, FileMode.Create, FileAccess.Write))
                 {
                     output.Write(data, 0, data.Length);
-                    output.Close();
                 }
                 return true;
             }
