@@ -55,11 +55,11 @@ namespace DxlMailExtraction
 
                 // Only top-level nodes are looked at. A "document" root is walked for its fields,
                 // and a "notes:richtext" root only sets the doctype.
-                foreach (XmlNode node1 in doc.ChildNodes)
+                foreach (XmlNode topNode in doc.ChildNodes)
                 {
-                    if (node1.Name == "document")
+                    if (topNode.Name == "document")
                     {
-                        foreach (XmlAttribute att in node1.Attributes)
+                        foreach (XmlAttribute att in topNode.Attributes)
                         {
                             if (att.Name == "doctype")
                             {
@@ -67,26 +67,26 @@ namespace DxlMailExtraction
                                 _filedataobj.doctype = docType;
                             }
                         }
-                        if (node1.HasChildNodes)
+                        if (topNode.HasChildNodes)
                         {
-                            foreach (XmlNode node2 in node1.ChildNodes)
+                            foreach (XmlNode fieldNode in topNode.ChildNodes)
                             {
-                                switch (node2.Name)
+                                switch (fieldNode.Name)
                                 {
                                     // Each item child of a known value type becomes one entry. An
                                     // element with several text children gives one entry per
                                     // child, and values nested in further elements are skipped.
                                     case "item":
-                                        if (node2.HasChildNodes)
+                                        if (fieldNode.HasChildNodes)
                                         {
-                                            foreach (XmlNode node3 in node2.ChildNodes)
+                                            foreach (XmlNode valueNode in fieldNode.ChildNodes)
                                             {
-                                                switch (node3.Name)
+                                                switch (valueNode.Name)
                                                 {
                                                     case "text":
-                                                        if (node3.HasChildNodes)
+                                                        if (valueNode.HasChildNodes)
                                                         {
-                                                            foreach (XmlNode childNode in node3.ChildNodes)
+                                                            foreach (XmlNode childNode in valueNode.ChildNodes)
                                                             {
                                                                 if (childNode.Name == "#text")
                                                                 {
@@ -100,9 +100,9 @@ namespace DxlMailExtraction
                                                         }
                                                         break;
                                                     case "number":
-                                                        if (node3.HasChildNodes)
+                                                        if (valueNode.HasChildNodes)
                                                         {
-                                                            foreach (XmlNode childNode in node3.ChildNodes)
+                                                            foreach (XmlNode childNode in valueNode.ChildNodes)
                                                             {
                                                                 if (childNode.Name == "#text")
                                                                 {
@@ -112,9 +112,9 @@ namespace DxlMailExtraction
                                                         }
                                                         break;
                                                     case "datetime":
-                                                        if (node3.HasChildNodes)
+                                                        if (valueNode.HasChildNodes)
                                                         {
-                                                            foreach (XmlNode childNode in node3.ChildNodes)
+                                                            foreach (XmlNode childNode in valueNode.ChildNodes)
                                                             {
                                                                 if (childNode.Name == "#text")
                                                                 {
@@ -124,9 +124,9 @@ namespace DxlMailExtraction
                                                         }
                                                         break;
                                                     case "richtext":
-                                                        if (node3.HasChildNodes)
+                                                        if (valueNode.HasChildNodes)
                                                         {
-                                                            foreach (XmlNode childNode in node3.ChildNodes)
+                                                            foreach (XmlNode childNode in valueNode.ChildNodes)
                                                             {
                                                                 if (childNode.Name == "#text")
                                                                 {
@@ -136,9 +136,9 @@ namespace DxlMailExtraction
                                                         }
                                                         break;
                                                     case "textlist":
-                                                        if (node3.HasChildNodes)
+                                                        if (valueNode.HasChildNodes)
                                                         {
-                                                            foreach (XmlNode childNode in node3.ChildNodes)
+                                                            foreach (XmlNode childNode in valueNode.ChildNodes)
                                                             {
                                                                 if (childNode.Name == "#text")
                                                                 {
@@ -154,13 +154,13 @@ namespace DxlMailExtraction
                                     // Only direct text under body is kept. Marked-up body content
                                     // in child elements is not collected here.
                                     case "body":
-                                        if (node2.HasChildNodes)
+                                        if (fieldNode.HasChildNodes)
                                         {
-                                            foreach (XmlNode node3 in node2.ChildNodes)
+                                            foreach (XmlNode valueNode in fieldNode.ChildNodes)
                                             {
-                                                if (node3.Name == "#text")
+                                                if (valueNode.Name == "#text")
                                                 {
-                                                    dynamicList.Add(CreateNodeData("#text", node3.InnerText, node3.Name));
+                                                    dynamicList.Add(CreateNodeData("#text", valueNode.InnerText, valueNode.Name));
                                                 }
                                             }
                                         }
@@ -169,17 +169,17 @@ namespace DxlMailExtraction
                                         // Attribute order matters: only the first attribute
                                         // decides whether a table is a keyvalueview. A table with
                                         // no attributes is skipped entirely.
-                                        if (node2.Attributes.Count > 0)
+                                        if (fieldNode.Attributes.Count > 0)
                                         {
-                                            if (node2.Attributes[0].Value == "keyvalueview")
+                                            if (fieldNode.Attributes[0].Value == "keyvalueview")
                                             {
-                                                if (node2.HasChildNodes)
+                                                if (fieldNode.HasChildNodes)
                                                 {
-                                                    foreach (XmlNode node3 in node2.ChildNodes)
+                                                    foreach (XmlNode valueNode in fieldNode.ChildNodes)
                                                     {
-                                                        if (node3.Name == "tbody" && node3.HasChildNodes)
+                                                        if (valueNode.Name == "tbody" && valueNode.HasChildNodes)
                                                         {
-                                                            foreach (XmlNode childNode in node3.ChildNodes)
+                                                            foreach (XmlNode childNode in valueNode.ChildNodes)
                                                             {
                                                                 // Every td cell in a row becomes its own attachment,
                                                                 // and all of them are named after the row's id, so a
@@ -225,18 +225,18 @@ namespace DxlMailExtraction
                                             }
                                             else
                                             {
-                                                if (node2.HasChildNodes)
+                                                if (fieldNode.HasChildNodes)
                                                 {
-                                                    foreach (XmlNode node3 in node2.ChildNodes)
+                                                    foreach (XmlNode valueNode in fieldNode.ChildNodes)
                                                     {
-                                                        if (node3.Name == "row")
+                                                        if (valueNode.Name == "row")
                                                         {
                                                             string value = "";
                                                             string key = "";
                                                             // Each row is treated as base64 text. The decoded
                                                             // text is stripped of newlines and tabs and then cut
                                                             // at the first keyword.
-                                                            value = DecodeBase64Text(node3.InnerText);
+                                                            value = DecodeBase64Text(valueNode.InnerText);
                                                             // The builder starts at twice the text length to
                                                             // leave room for the replacement; an empty value
                                                             // gives a capacity of zero, which is allowed.
@@ -246,49 +246,49 @@ namespace DxlMailExtraction
                                                             // Decoded text that is empty or consists only of
                                                             // separators gives an empty value.
                                                             value = data.Length > 0 ? data[0] : "";
-                                                            if (node2.Attributes.Count > 0)
+                                                            if (fieldNode.Attributes.Count > 0)
                                                             {
                                                                 // The key is the table's first attribute value, the
                                                                 // same attribute tested against "keyvalueview"
                                                                 // above. A table with no attributes never reaches
                                                                 // this point, so the check always passes here.
-                                                                key = node2.Attributes[0].Value.ToString();
+                                                                key = fieldNode.Attributes[0].Value.ToString();
                                                             }
-                                                            dynamicList.Add(CreateNodeData(key, value, node3.Name));
+                                                            dynamicList.Add(CreateNodeData(key, value, valueNode.Name));
                                                         }
-                                                        else if (node3.Name == "keyword")
+                                                        else if (valueNode.Name == "keyword")
                                                         {
                                                             string value = "";
                                                             string key = "";
 
-                                                            value = node3.InnerText;
-                                                            if (node2.Attributes.Count > 0)
+                                                            value = valueNode.InnerText;
+                                                            if (fieldNode.Attributes.Count > 0)
                                                             {
-                                                                key = node2.Attributes[0].Value.ToString();
+                                                                key = fieldNode.Attributes[0].Value.ToString();
                                                             }
-                                                            dynamicList.Add(CreateNodeData(key, value, node3.Name));
+                                                            dynamicList.Add(CreateNodeData(key, value, valueNode.Name));
                                                         }
-                                                        else if (node3.Name == "datetimelist")
+                                                        else if (valueNode.Name == "datetimelist")
                                                         {
                                                             string value = "";
                                                             string key = "";
 
-                                                            value = node3.InnerText;
-                                                            if (node2.Attributes.Count > 0)
+                                                            value = valueNode.InnerText;
+                                                            if (fieldNode.Attributes.Count > 0)
                                                             {
-                                                                key = node2.Attributes[0].Value.ToString();
+                                                                key = fieldNode.Attributes[0].Value.ToString();
                                                             }
-                                                            dynamicList.Add(CreateNodeData(key, value, node3.Name));
+                                                            dynamicList.Add(CreateNodeData(key, value, valueNode.Name));
                                                         }
-                                                        else if (node3.Name == "richtextlist")
+                                                        else if (valueNode.Name == "richtextlist")
                                                         {
                                                             string value = "";
                                                             string key = "";
 
-                                                            value = node3.InnerXml;
-                                                            if (node2.Attributes.Count > 0)
+                                                            value = valueNode.InnerXml;
+                                                            if (fieldNode.Attributes.Count > 0)
                                                             {
-                                                                key = node2.Attributes[0].Value.ToString();
+                                                                key = fieldNode.Attributes[0].Value.ToString();
                                                             }
 
                                                             // The "<richtext>" prefix marks this value as
@@ -296,14 +296,14 @@ namespace DxlMailExtraction
                                                             // never empty, so the else branch with the raw
                                                             // InnerXml cannot run.
                                                             string val = "<richtext>";
-                                                            val = val + ExtractTextFromXml(node3);
+                                                            val = val + ExtractTextFromXml(valueNode);
                                                             if (!string.IsNullOrEmpty(val))
                                                             {
-                                                                dynamicList.Add(CreateNodeData(key, val, node3.Name));
+                                                                dynamicList.Add(CreateNodeData(key, val, valueNode.Name));
                                                             }
                                                             else
                                                             {                                                               
-                                                                dynamicList.Add(CreateNodeData(key, value, node3.Name));
+                                                                dynamicList.Add(CreateNodeData(key, value, valueNode.Name));
                                                             }
                                                         }
                                                     }
@@ -315,9 +315,9 @@ namespace DxlMailExtraction
                             }
                         }
                     }
-                    else if (node1.Name == "notes:richtext")
+                    else if (topNode.Name == "notes:richtext")
                     {
-                        foreach (XmlAttribute att in node1.Attributes)
+                        foreach (XmlAttribute att in topNode.Attributes)
                         {
                             if (att.Value == "notes:richtext")
                             {
@@ -361,18 +361,18 @@ namespace DxlMailExtraction
         {
             string[] texts = { "\r\n" };
             List<messageBody> messageBodyList = new List<messageBody>();
-            foreach (NodeDataValue node1 in dynamicList)
+            foreach (NodeDataValue field in dynamicList)
             {
                 // This throws if any entry has a null Key or Value, even one that is not a body
                 // entry, because every entry is lowered or segmented before the key test.
-                string key = node1.Key.ToLower();
-                string values = node1.Value;                
+                string key = field.Key.ToLower();
+                string values = field.Value;                
                 values = FirstSegment(values);
                 if (key.Contains(bodyKey.ToLower())&&bodyKey=="body")
                 {
-                    if (node1.type== "richtext")
+                    if (field.type== "richtext")
                     {                    
-                        if (!string.IsNullOrEmpty(node1.Value.ToString()))
+                        if (!string.IsNullOrEmpty(field.Value.ToString()))
                         {
                             messageBody _newmessageBody = new messageBody();
                             _newmessageBody.messagetype=("richtext");

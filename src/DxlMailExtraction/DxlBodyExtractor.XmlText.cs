@@ -105,8 +105,7 @@ namespace DxlMailExtraction
 
         public string ConvertElementToText(XmlNode node)
         {
-            string str1 = "<ol style=\"";
-            string str2 = "";
+            string style = "";
             if (node.Attributes.Count > 0)
             {
                 for (int index = 0; index < node.Attributes.Count; ++index)
@@ -115,56 +114,44 @@ namespace DxlMailExtraction
                     string name = attribute.Name;
                     if (name == "per")
                     {
-                        str2 += attribute.Name + ":'" + attribute.Value + "';";
+                        style += attribute.Name + ":'" + attribute.Value + "';";
                     }
                     else if (name == "filename")
                     {
-                        str2 += attribute.Name + ":'" + attribute.Value + "';";
+                        style += attribute.Name + ":'" + attribute.Value + "';";
                     }
                 }
             }
-            string str3 = str1 + str2 + "\">";
+            string html = "<ol style=\"" + style + "\">";
             foreach (XmlNode childNode in node.ChildNodes)
             {
                 if (childNode.Name == "#text")
                 {
                     string s = childNode.InnerXml;
-                    string s2 = ReplaceIn(new StringBuilder(s, s.Length * 2), "\r", "");
-                    string s3 = s2.Replace("\n", "");
-                    string s4 = s3.Replace("\t", "");
-                    string s5 = s4.Replace("\r", "");
-                    str3 = str3 + "<object color='#000000'>" + s5 + "</object>";
+                    string text = ReplaceIn(new StringBuilder(s, s.Length * 2), "\r", "").Replace("\n", "").Replace("\t", "");
+                    html = html + "<object color='#000000'>" + text + "</object>";
                 }
                 else if (childNode.Name == "#cdata-section")
                 {
                     string s = childNode.InnerXml;
-                    string s2 = ReplaceIn(new StringBuilder(s, s.Length * 2), "\r", "");
-                    string s3 = s2.Replace("\n", "");
-                    string s4 = s3.Replace("\t", "");
-                    string s5 = s4.Replace("\r", "");
-                    str3 = str3 + "<object color='#000000'>" + s5 + "</object>";
+                    string text = ReplaceIn(new StringBuilder(s, s.Length * 2), "\r", "").Replace("\n", "").Replace("\t", "");
+                    html = html + "<object color='#000000'>" + text + "</object>";
                 }
                 else if (childNode.Name == "#comment")
                 {
                     string s = childNode.InnerXml;
-                    string s2 = ReplaceIn(new StringBuilder(s, s.Length * 2), "\r", "");
-                    string s3 = s2.Replace("\n", "");
-                    string s4 = s3.Replace("\t", "");
-                    string s5 = s4.Replace("\r", "");
-                    str3 = str3 + "<object color='#636363'>" + s5 + "</object>";
+                    string text = ReplaceIn(new StringBuilder(s, s.Length * 2), "\r", "").Replace("\n", "").Replace("\t", "");
+                    html = html + "<object color='#636363'>" + text + "</object>";
                 }
                 else if (childNode.Name == StringTable.Get(10582))
                 {
                     string s = childNode.InnerXml;
-                    string s2 = ReplaceIn(new StringBuilder(s, s.Length * 2), "\r", "");
-                    string s3 = s2.Replace("\n", "");
-                    string s4 = s3.Replace("\t", "");
-                    string s5 = s4.Replace("\r", "");
-                    str3 = str3 + StringTable.Get(10608) + s5 + "</object>";
+                    string text = ReplaceIn(new StringBuilder(s, s.Length * 2), "\r", "").Replace("\n", "").Replace("\t", "");
+                    html = html + StringTable.Get(10608) + text + "</object>";
                 }
                 else if (childNode.Name == "code")
                 {
-                    string str4 = "";
+                    string language = "";
                     if (childNode.Attributes.Count > 0)
                     {
                         for (int index = 0; index < childNode.Attributes.Count; ++index)
@@ -172,144 +159,129 @@ namespace DxlMailExtraction
                             XmlAttribute attribute = childNode.Attributes[index];
                             string name = attribute.Name;
                             if (name == "lang")
-                                str4 = attribute.Value;
+                                language = attribute.Value;
                         }
                     }
-                    str3 = str3 + "<object lang='" + str4 + "'>" + childNode.InnerText + "</object>";
+                    html = html + "<object lang='" + language + "'>" + childNode.InnerText + "</object>";
                 }
                 else
                 {
                     string s = childNode.InnerXml;
-                    string s2 = ReplaceIn(new StringBuilder(s, s.Length * 2), "\r", "");
-                    string s3 = s2.Replace("\n", "");
-                    string s4 = s3.Replace("\t", "");
-                    string s5 = s4.Replace("\r", "");
-                    str3 = str3 + "<object color='#000000'>" + s5 + "</object>";
+                    string text = ReplaceIn(new StringBuilder(s, s.Length * 2), "\r", "").Replace("\n", "").Replace("\t", "");
+                    html = html + "<object color='#000000'>" + text + "</object>";
                 }
             }
-            return str3;
+            return html;
         }
 
         public string ExtractTextFromXml(XmlNode node)
         {
-            string str1 = "";
-            bool flag = true;
+            string text = "";
             foreach (XmlNode childNode in node.ChildNodes)
             {
                 if (childNode.Name == "p")
                 {
                     if (childNode.HasChildNodes)
                     {
-                        str1 += this.ExtractTextFromXml(childNode);
-                        if (flag)
-                            str1 += Environment.NewLine;
+                        text += this.ExtractTextFromXml(childNode);
+                        text += Environment.NewLine;
                     }
                 }
                 else if (childNode.Name == "br")
                 {
-                    if (flag)
-                        str1 += Environment.NewLine;
+                    text += Environment.NewLine;
                 }
                 else if (childNode.Name == "h1")
                 {
                     if (childNode.HasChildNodes)
-                        str1 += this.ExtractTextFromXml(childNode);
-                    if (flag)
-                        str1 += Environment.NewLine;
+                        text += this.ExtractTextFromXml(childNode);
+                    text += Environment.NewLine;
                 }
                 else if (childNode.Name == "h2")
                 {
                     if (childNode.HasChildNodes)
-                        str1 += this.ExtractTextFromXml(childNode);
-                    if (flag)
-                        str1 += Environment.NewLine;
+                        text += this.ExtractTextFromXml(childNode);
+                    text += Environment.NewLine;
                 }
                 else if (childNode.Name == "h3")
                 {
                     if (childNode.HasChildNodes)
-                        str1 = str1 + "<strong>" + this.ExtractTextFromXml(childNode) + "</strong>";
+                        text = text + "<strong>" + this.ExtractTextFromXml(childNode) + "</strong>";
                     else
-                        str1 = str1 + "<strong>" + childNode.InnerText + "</strong>";
-                    if (flag)
-                        str1 += Environment.NewLine;
+                        text = text + "<strong>" + childNode.InnerText + "</strong>";
+                    text += Environment.NewLine;
                 }
                 else if (childNode.Name == "b")
                 {
                     if (childNode.HasChildNodes)
                     {
-                        string str2 = this.ExtractTextFromXml(childNode);
-                        if (string.IsNullOrEmpty(str2))
-                            str1 += childNode.InnerText;
+                        string childText = this.ExtractTextFromXml(childNode);
+                        if (string.IsNullOrEmpty(childText))
+                            text += childNode.InnerText;
                         else
-                            str1 += str2;
+                            text += childText;
                     }
                     else
-                        str1 += childNode.InnerText;
-                    if (flag)
-                        str1 += Environment.NewLine;
+                        text += childNode.InnerText;
+                    text += Environment.NewLine;
                 }
                 else if (childNode.Name == "strong")
                 {
                     if (childNode.HasChildNodes)
-                        str1 += this.ExtractTextFromXml(childNode);
-                    if (flag)
-                        str1 += Environment.NewLine;
+                        text += this.ExtractTextFromXml(childNode);
+                    text += Environment.NewLine;
                 }
                 else if (childNode.Name == "ol")
                 {
                     if (childNode.HasChildNodes)
-                        str1 += this.ConvertElementToText(childNode);
-                    if (flag)
-                        str1 += Environment.NewLine;
+                        text += this.ConvertElementToText(childNode);
+                    text += Environment.NewLine;
                 }
                 else if (childNode.Name == "i")
                 {
                     if (childNode.HasChildNodes)
                     {
-                        string str2 = this.ExtractTextFromXml(childNode);
-                        if (string.IsNullOrEmpty(str2))
-                            str1 += childNode.InnerText;
+                        string childText = this.ExtractTextFromXml(childNode);
+                        if (string.IsNullOrEmpty(childText))
+                            text += childNode.InnerText;
                         else
-                            str1 = str1 + "<i>" + str2 + "</i>";
+                            text = text + "<i>" + childText + "</i>";
                     }
                     else
-                        str1 = str1 + "<i>" + childNode.InnerXml + "</i>";
-                    if (flag)
-                        str1 += Environment.NewLine;
+                        text = text + "<i>" + childNode.InnerXml + "</i>";
+                    text += Environment.NewLine;
                 }
                 else if (childNode.Name == "u")
                 {
                     if (childNode.HasChildNodes)
                     {
-                        string str2 = this.ExtractTextFromXml(childNode);
-                        if (string.IsNullOrEmpty(str2))
-                            str1 += childNode.InnerText;
+                        string childText = this.ExtractTextFromXml(childNode);
+                        if (string.IsNullOrEmpty(childText))
+                            text += childNode.InnerText;
                         else
-                            str1 = str1 + "<u>" + str2 + "</u>";
+                            text = text + "<u>" + childText + "</u>";
                     }
                     else
-                        str1 = str1 + "<u>" + childNode.InnerText + "</u>";
-                    if (flag)
-                        str1 += Environment.NewLine;
+                        text = text + "<u>" + childNode.InnerText + "</u>";
+                    text += Environment.NewLine;
                 }
                 else if (childNode.Name == StringTable.Get(10934))
                 {
                     if (childNode.HasChildNodes)
                     {
-                        string str2 = this.ExtractTextFromXml(childNode);
-                        if (string.IsNullOrEmpty(str2))
-                            str1 += childNode.InnerText;
+                        string childText = this.ExtractTextFromXml(childNode);
+                        if (string.IsNullOrEmpty(childText))
+                            text += childNode.InnerText;
                         else
-                            str1 = str1 + StringTable.Get(10956) + str2 + StringTable.Get(10968);
+                            text = text + StringTable.Get(10956) + childText + StringTable.Get(10968);
                     }
                     else
-                        str1 = str1 + StringTable.Get(10956) + childNode.InnerText + StringTable.Get(10968);
-                    if (flag)
-                        str1 += Environment.NewLine;
+                        text = text + StringTable.Get(10956) + childNode.InnerText + StringTable.Get(10968);
+                    text += Environment.NewLine;
                 }
                 else if (childNode.Name == "a")
                 {
-                    string str2 = "";
+                    string childText = "";
                     if (childNode.Attributes.Count > 0)
                     {
                         for (int index = 0; index < childNode.Attributes.Count; ++index)
@@ -317,36 +289,33 @@ namespace DxlMailExtraction
                             XmlAttribute attribute = childNode.Attributes[index];
                             string name = attribute.Name;
                             if (name == "href")
-                                str2 += attribute.Name + ":'" + attribute.Value + "';";
+                                childText += attribute.Name + ":'" + attribute.Value + "';";
                             else if (name == "target")
-                                str2 = str2 + "target='" + attribute.Value + "';";
+                                childText = childText + "target='" + attribute.Value + "';";
                         }
                     }
                     if (childNode.HasChildNodes)
-                        str1 = str1 + "<a " + str2 + ">" + this.ExtractTextFromXml(childNode) + "</a>";
+                        text = text + "<a " + childText + ">" + this.ExtractTextFromXml(childNode) + "</a>";
                     else
-                        str1 = str1 + "<a " + str2 + ">" + childNode.InnerText + "</a>";
-                    if (flag)
-                        str1 += Environment.NewLine;
+                        text = text + "<a " + childText + ">" + childNode.InnerText + "</a>";
+                    text += Environment.NewLine;
                 }
                 else
                 {
                     if (childNode.HasChildNodes)
                     {
-                        string str2 = this.ExtractTextFromXml(childNode);
-                        if (string.IsNullOrEmpty(str2))
-                            str1 += childNode.InnerText;
+                        string childText = this.ExtractTextFromXml(childNode);
+                        if (string.IsNullOrEmpty(childText))
+                            text += childNode.InnerText;
                         else
-                            str1 += str2;
+                            text += childText;
                     }
                     else
-                        str1 += childNode.InnerText;
-                    if (flag)
-                        str1 += Environment.NewLine;
+                        text += childNode.InnerText;
+                    text += Environment.NewLine;
                 }
             }
-            string str3 = str1.Replace("</a> <a", "");
-            return str3.Replace("<strong>" + Environment.NewLine + "</strong>", "");
+            return text.Replace("</a> <a", "").Replace("<strong>" + Environment.NewLine + "</strong>", "");
         }
 
 
