@@ -61,15 +61,15 @@ namespace QuabeNex
             this.previewPanel = new Panel();
             this.logoPictureBox = new PictureBox();
             this.fromLabel = new Label();
-            this.ownerLabel = new Label();
-            this.headerLabel = new Label();
-            this.targetLabel = new Label();
-            this.sizeLabel = new Label();
-            this.lblCc = new Label();
-            this.sourceLabel = new Label();
+            this.fromValueLabel = new Label();
             this.toLabel = new Label();
-            this.dateLabel = new Label();
+            this.toValueLabel = new Label();
+            this.ccLabel = new Label();
+            this.ccValueLabel = new Label();
             this.subjectLabel = new Label();
+            this.subjectValueLabel = new Label();
+            this.dateLabel = new Label();
+            this.dateValueLabel = new Label();
             this.itemCountLabel = new Label();
             this.attachmentList = new ListView();
             this.tabControl = new TabControl();
@@ -164,11 +164,11 @@ namespace QuabeNex
             // 
             // previewPanel: header labels, logo and attachment list
             // 
-            this.PlaceHeaderRow(this.fromLabel, "From:", this.ownerLabel, 4);
-            this.PlaceHeaderRow(this.headerLabel, "To:", this.targetLabel, 24);
-            this.PlaceHeaderRow(this.sizeLabel, "Cc:", this.lblCc, 44);
-            this.PlaceHeaderRow(this.sourceLabel, "Subject:", this.toLabel, 64);
-            this.PlaceHeaderRow(this.dateLabel, "Date:", this.subjectLabel, 84);
+            this.PlaceHeaderRow(this.fromLabel, "From:", this.fromValueLabel, 4);
+            this.PlaceHeaderRow(this.toLabel, "To:", this.toValueLabel, 24);
+            this.PlaceHeaderRow(this.ccLabel, "Cc:", this.ccValueLabel, 44);
+            this.PlaceHeaderRow(this.subjectLabel, "Subject:", this.subjectValueLabel, 64);
+            this.PlaceHeaderRow(this.dateLabel, "Date:", this.dateValueLabel, 84);
             this.itemCountLabel.Text = "Attachments:";
             this.itemCountLabel.Location = new Point(4, 106);
             this.itemCountLabel.Size = new Size(80, 18);
@@ -181,8 +181,8 @@ namespace QuabeNex
             this.logoPictureBox.Location = new Point(660, 4);
             this.logoPictureBox.Size = new Size(48, 48);
             this.logoPictureBox.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-            this.previewPanel.Controls.AddRange(new Control[] { this.fromLabel, this.ownerLabel, this.headerLabel, this.targetLabel, this.sizeLabel, this.lblCc,
-                this.sourceLabel, this.toLabel, this.dateLabel, this.subjectLabel, this.itemCountLabel, this.attachmentList, this.logoPictureBox });
+            this.previewPanel.Controls.AddRange(new Control[] { this.fromLabel, this.fromValueLabel, this.toLabel, this.toValueLabel, this.ccLabel, this.ccValueLabel,
+                this.subjectLabel, this.subjectValueLabel, this.dateLabel, this.dateValueLabel, this.itemCountLabel, this.attachmentList, this.logoPictureBox });
             this.previewPanel.Dock = DockStyle.Fill;
             this.previewPanel.Name = "previewPanel";
             // 

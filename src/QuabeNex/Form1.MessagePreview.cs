@@ -27,7 +27,6 @@ namespace QuabeNex
         private void ShowSelectedMessage(object sender, EventArgs e)
         {
             object selectedObject = messageList.SelectedObject;
-            string str = "";
             string path = "";
             if (selectedObject == null)
             {
@@ -38,52 +37,51 @@ namespace QuabeNex
             {
                 return;
             }
-            str = header.MessageNumber.ToString();
             try
             {
-                int index = int.Parse(str);
-                clsMessageHeader header2 = null;
-                dxlfiledataobject object4 = null;
+                int index = header.MessageNumber;
+                clsMessageHeader documentHeader = null;
+                dxlfiledataobject document = null;
                 if (this.selectedFolder.MessageList == null)
                 {
                     if (this.dxlFiles.Count > 0)
                     {
-                        object4 = this.dxlFiles[index];
-                        header2 = this.messageHeaders[index];
+                        document = this.dxlFiles[index];
+                        documentHeader = this.messageHeaders[index];
                     }
                 }
                 else
                 {
-                    object4 = this.selectedFolder.MessageList[index];
-                    header2 = this.selectedFolder.MessageHeaderList[index];
+                    document = this.selectedFolder.MessageList[index];
+                    documentHeader = this.selectedFolder.MessageHeaderList[index];
                 }
-                if (object4 == null)
+                if (document == null)
                 {
                     return;
                 }
-                this.ownerLabel.Text = header2.From;
-                this.toLabel.Text = header2.Subject;
-                this.subjectLabel.Text = header2.Date;
-                this.targetLabel.Text = header2.To;
-                this.lblCc.Text = header2.Cc;
+                this.fromValueLabel.Text = documentHeader.From;
+                this.subjectValueLabel.Text = documentHeader.Subject;
+                this.dateValueLabel.Text = documentHeader.Date;
+                this.toValueLabel.Text = documentHeader.To;
+                this.ccValueLabel.Text = documentHeader.Cc;
                 this.attachmentList.Items.Clear();
                 string messageBody = "";
                 try
                 {
                     this.attachmentList.Items.Clear();
-                    int num2 = object4.Attachments.Count;
-                    for (int num3 = 0; num3 < num2; num3++)
+                    int attachmentCount = document.Attachments.Count;
+                    for (int attachmentIndex = 0; attachmentIndex < attachmentCount; attachmentIndex++)
                     {
-                        if (object4.Attachments[num3].filename != null)
+                        if (document.Attachments[attachmentIndex].filename != null)
                         {
-                            string text2 = object4.Attachments[num3].filename;
-                            text2 = text2.Replace(StringTable.Get(12362), "");
-                            string str4 = this.tempPath + text2;
+                            string fileName = document.Attachments[attachmentIndex].filename;
+                            fileName = fileName.Replace(StringTable.Get(12362), "");
+                            string filePath = this.tempPath + fileName;
                             try
                             {
-                                if ((object4.Attachments[num3].filedata != null) && this.IsInsideTempFolder(str4))
+                                if ((document.Attachments[attachmentIndex].filedata != null) && this.IsInsideTempFolder(filePath))
                                 {
-                                    this.WriteBytesToFile(str4, object4.Attachments[num3].filedata);
+                                    this.WriteBytesToFile(filePath, document.Attachments[attachmentIndex].filedata);
                                 }
                             }
                             catch (Exception)
@@ -91,245 +89,245 @@ namespace QuabeNex
                             }
                             try
                             {
-                                this.attachmentList.Items.Add(text2, this.iconManager.AddFileIcon(str4));
+                                this.attachmentList.Items.Add(fileName, this.iconManager.AddFileIcon(filePath));
                             }
                             catch (Exception)
                             {
                             }
                         }
                     }
-                    if ((object4.doctype == StringTable.Get(18464)) || (object4.doctype == StringTable.Get(11628)))
+                    if ((document.doctype == StringTable.Get(18464)) || (document.doctype == StringTable.Get(11628)))
                     {
-                        string str6 = "";
-                        string str7 = this.bodyParser.ExtractBody(object4.dxldata, StringTable.Get(25316));
+                        string contactHtml = "";
+                        string str7 = this.bodyParser.ExtractBody(document.dxldata, StringTable.Get(25316));
                         if (!string.IsNullOrEmpty(str7))
                         {
-                            str6 = str6 + StringTable.Get(25338) + str7 + StringTable.Get(25378);
+                            contactHtml = contactHtml + StringTable.Get(25338) + str7 + StringTable.Get(25378);
                         }
-                        string str8 = this.bodyParser.ExtractBody(object4.dxldata, StringTable.Get(25122));
+                        string str8 = this.bodyParser.ExtractBody(document.dxldata, StringTable.Get(25122));
                         if (!string.IsNullOrEmpty(str8))
                         {
-                            str6 = str6 + StringTable.Get(25390) + str8 + StringTable.Get(25378);
+                            contactHtml = contactHtml + StringTable.Get(25390) + str8 + StringTable.Get(25378);
                         }
-                        string str9 = this.bodyParser.ExtractBody(object4.dxldata, StringTable.Get(25434));
+                        string str9 = this.bodyParser.ExtractBody(document.dxldata, StringTable.Get(25434));
                         if (!string.IsNullOrEmpty(str9))
                         {
-                            str6 = str6 + StringTable.Get(25454) + str9 + StringTable.Get(25378);
+                            contactHtml = contactHtml + StringTable.Get(25454) + str9 + StringTable.Get(25378);
                         }
-                        string str10 = this.bodyParser.ExtractBody(object4.dxldata, StringTable.Get(25492));
+                        string str10 = this.bodyParser.ExtractBody(document.dxldata, StringTable.Get(25492));
                         if (!string.IsNullOrEmpty(str10))
                         {
-                            str6 = str6 + StringTable.Get(25516) + str10 + StringTable.Get(25378);
+                            contactHtml = contactHtml + StringTable.Get(25516) + str10 + StringTable.Get(25378);
                         }
-                        string str11 = this.bodyParser.ExtractBody(object4.dxldata, StringTable.Get(25558));
+                        string str11 = this.bodyParser.ExtractBody(document.dxldata, StringTable.Get(25558));
                         if (!string.IsNullOrEmpty(str11))
                         {
-                            str6 = str6 + StringTable.Get(25578) + str11 + StringTable.Get(25378);
+                            contactHtml = contactHtml + StringTable.Get(25578) + str11 + StringTable.Get(25378);
                         }
-                        string str12 = this.bodyParser.ExtractBody(object4.dxldata, StringTable.Get(25616));
+                        string str12 = this.bodyParser.ExtractBody(document.dxldata, StringTable.Get(25616));
                         if (!string.IsNullOrEmpty(str12))
                         {
-                            str6 = str6 + StringTable.Get(25638) + str12 + StringTable.Get(25378);
+                            contactHtml = contactHtml + StringTable.Get(25638) + str12 + StringTable.Get(25378);
                         }
-                        string str13 = this.bodyParser.ExtractBody(object4.dxldata, StringTable.Get(25678));
+                        string str13 = this.bodyParser.ExtractBody(document.dxldata, StringTable.Get(25678));
                         if (!string.IsNullOrEmpty(str13))
                         {
-                            str6 = str6 + StringTable.Get(25696) + str13 + StringTable.Get(25378);
+                            contactHtml = contactHtml + StringTable.Get(25696) + str13 + StringTable.Get(25378);
                         }
-                        string str14 = this.bodyParser.ExtractBody(object4.dxldata, StringTable.Get(25732));
+                        string str14 = this.bodyParser.ExtractBody(document.dxldata, StringTable.Get(25732));
                         if (!string.IsNullOrEmpty(str14))
                         {
-                            str6 = str6 + StringTable.Get(25748) + str14 + StringTable.Get(25378);
+                            contactHtml = contactHtml + StringTable.Get(25748) + str14 + StringTable.Get(25378);
                         }
-                        string str15 = this.bodyParser.ExtractBody(object4.dxldata, StringTable.Get(25782));
+                        string str15 = this.bodyParser.ExtractBody(document.dxldata, StringTable.Get(25782));
                         if (!string.IsNullOrEmpty(str15))
                         {
-                            str6 = str6 + StringTable.Get(25802) + str15 + StringTable.Get(25378);
+                            contactHtml = contactHtml + StringTable.Get(25802) + str15 + StringTable.Get(25378);
                         }
-                        string str16 = this.bodyParser.ExtractBody(object4.dxldata, StringTable.Get(25840));
+                        string str16 = this.bodyParser.ExtractBody(document.dxldata, StringTable.Get(25840));
                         if (!string.IsNullOrEmpty(str16))
                         {
-                            str6 = str6 + StringTable.Get(25878) + str16 + StringTable.Get(25378);
+                            contactHtml = contactHtml + StringTable.Get(25878) + str16 + StringTable.Get(25378);
                         }
-                        string str17 = this.bodyParser.ExtractBody(object4.dxldata, StringTable.Get(25934));
+                        string str17 = this.bodyParser.ExtractBody(document.dxldata, StringTable.Get(25934));
                         if (!string.IsNullOrEmpty(str17))
                         {
-                            str6 = str6 + StringTable.Get(25978) + str17 + StringTable.Get(25378);
+                            contactHtml = contactHtml + StringTable.Get(25978) + str17 + StringTable.Get(25378);
                         }
-                        string str18 = this.bodyParser.ExtractBody(object4.dxldata, StringTable.Get(26040));
+                        string str18 = this.bodyParser.ExtractBody(document.dxldata, StringTable.Get(26040));
                         if (!string.IsNullOrEmpty(str18))
                         {
-                            str6 = str6 + StringTable.Get(26074) + str18 + StringTable.Get(25378);
+                            contactHtml = contactHtml + StringTable.Get(26074) + str18 + StringTable.Get(25378);
                         }
-                        string str19 = this.bodyParser.ExtractBody(object4.dxldata, StringTable.Get(26126));
+                        string str19 = this.bodyParser.ExtractBody(document.dxldata, StringTable.Get(26126));
                         if (!string.IsNullOrEmpty(str19))
                         {
-                            str6 = str6 + StringTable.Get(26156) + str19 + StringTable.Get(25378);
+                            contactHtml = contactHtml + StringTable.Get(26156) + str19 + StringTable.Get(25378);
                         }
-                        string str20 = this.bodyParser.ExtractBody(object4.dxldata, StringTable.Get(26204));
+                        string str20 = this.bodyParser.ExtractBody(document.dxldata, StringTable.Get(26204));
                         if (!string.IsNullOrEmpty(str20))
                         {
-                            str6 = str6 + StringTable.Get(26230) + str20 + StringTable.Get(25378);
+                            contactHtml = contactHtml + StringTable.Get(26230) + str20 + StringTable.Get(25378);
                         }
-                        string str21 = this.bodyParser.ExtractBody(object4.dxldata, StringTable.Get(26274));
+                        string str21 = this.bodyParser.ExtractBody(document.dxldata, StringTable.Get(26274));
                         if (!string.IsNullOrEmpty(str21))
                         {
-                            str6 = str6 + StringTable.Get(26314) + str21 + StringTable.Get(25378);
+                            contactHtml = contactHtml + StringTable.Get(26314) + str21 + StringTable.Get(25378);
                         }
-                        string str22 = this.bodyParser.ExtractBody(object4.dxldata, StringTable.Get(26372));
+                        string str22 = this.bodyParser.ExtractBody(document.dxldata, StringTable.Get(26372));
                         if (!string.IsNullOrEmpty(str22))
                         {
-                            str6 = str6 + StringTable.Get(26390) + str22 + StringTable.Get(25378);
+                            contactHtml = contactHtml + StringTable.Get(26390) + str22 + StringTable.Get(25378);
                         }
-                        string str23 = this.bodyParser.ExtractBody(object4.dxldata, StringTable.Get(26426));
+                        string str23 = this.bodyParser.ExtractBody(document.dxldata, StringTable.Get(26426));
                         if (!string.IsNullOrEmpty(str23))
                         {
-                            str6 = str6 + StringTable.Get(26448) + str23 + StringTable.Get(25378);
+                            contactHtml = contactHtml + StringTable.Get(26448) + str23 + StringTable.Get(25378);
                         }
-                        string str24 = this.bodyParser.ExtractBody(object4.dxldata, StringTable.Get(26488));
+                        string str24 = this.bodyParser.ExtractBody(document.dxldata, StringTable.Get(26488));
                         if (!string.IsNullOrEmpty(str24))
                         {
-                            str6 = str6 + StringTable.Get(26518) + str24 + StringTable.Get(25378);
+                            contactHtml = contactHtml + StringTable.Get(26518) + str24 + StringTable.Get(25378);
                         }
-                        string str25 = this.bodyParser.ExtractBody(object4.dxldata, StringTable.Get(26566));
+                        string str25 = this.bodyParser.ExtractBody(document.dxldata, StringTable.Get(26566));
                         if (!string.IsNullOrEmpty(str25))
                         {
-                            str6 = str6 + StringTable.Get(26576) + str25 + StringTable.Get(25378);
+                            contactHtml = contactHtml + StringTable.Get(26576) + str25 + StringTable.Get(25378);
                         }
-                        string str26 = this.bodyParser.ExtractBody(object4.dxldata, StringTable.Get(26604));
+                        string str26 = this.bodyParser.ExtractBody(document.dxldata, StringTable.Get(26604));
                         if (!string.IsNullOrEmpty(str26))
                         {
-                            str6 = str6 + StringTable.Get(26622) + str26 + StringTable.Get(25378);
+                            contactHtml = contactHtml + StringTable.Get(26622) + str26 + StringTable.Get(25378);
                         }
-                        string str27 = this.bodyParser.ExtractBody(object4.dxldata, StringTable.Get(26658));
+                        string str27 = this.bodyParser.ExtractBody(document.dxldata, StringTable.Get(26658));
                         if (!string.IsNullOrEmpty(str27))
                         {
-                            str6 = str6 + StringTable.Get(26678) + str27 + StringTable.Get(25378);
+                            contactHtml = contactHtml + StringTable.Get(26678) + str27 + StringTable.Get(25378);
                         }
-                        string str28 = this.bodyParser.ExtractBody(object4.dxldata, StringTable.Get(26716));
+                        string str28 = this.bodyParser.ExtractBody(document.dxldata, StringTable.Get(26716));
                         if (!string.IsNullOrEmpty(str28))
                         {
-                            str6 = str6 + StringTable.Get(26728) + str28 + StringTable.Get(25378);
+                            contactHtml = contactHtml + StringTable.Get(26728) + str28 + StringTable.Get(25378);
                         }
-                        string str29 = this.bodyParser.ExtractBody(object4.dxldata, StringTable.Get(26758));
+                        string str29 = this.bodyParser.ExtractBody(document.dxldata, StringTable.Get(26758));
                         if (!string.IsNullOrEmpty(str29))
                         {
-                            str6 = str6 + StringTable.Get(26778) + str29 + StringTable.Get(25378);
+                            contactHtml = contactHtml + StringTable.Get(26778) + str29 + StringTable.Get(25378);
                         }
-                        string str30 = this.bodyParser.ExtractBody(object4.dxldata, StringTable.Get(26816));
+                        string str30 = this.bodyParser.ExtractBody(document.dxldata, StringTable.Get(26816));
                         if (!string.IsNullOrEmpty(str30))
                         {
-                            str6 = str6 + StringTable.Get(26842) + str30 + StringTable.Get(25378);
+                            contactHtml = contactHtml + StringTable.Get(26842) + str30 + StringTable.Get(25378);
                         }
-                        string str31 = this.bodyParser.ExtractBody(object4.dxldata, StringTable.Get(26886));
+                        string str31 = this.bodyParser.ExtractBody(document.dxldata, StringTable.Get(26886));
                         if (!string.IsNullOrEmpty(str31))
                         {
-                            str6 = str6 + StringTable.Get(26906) + str31 + StringTable.Get(25378);
+                            contactHtml = contactHtml + StringTable.Get(26906) + str31 + StringTable.Get(25378);
                         }
-                        string str32 = this.bodyParser.ExtractBody(object4.dxldata, StringTable.Get(26944));
+                        string str32 = this.bodyParser.ExtractBody(document.dxldata, StringTable.Get(26944));
                         if (!string.IsNullOrEmpty(str32))
                         {
-                            str6 = str6 + StringTable.Get(26968) + str32 + StringTable.Get(25378);
+                            contactHtml = contactHtml + StringTable.Get(26968) + str32 + StringTable.Get(25378);
                         }
-                        string str33 = this.bodyParser.ExtractBody(object4.dxldata, StringTable.Get(27010));
+                        string str33 = this.bodyParser.ExtractBody(document.dxldata, StringTable.Get(27010));
                         if (!string.IsNullOrEmpty(str33))
                         {
-                            str6 = str6 + StringTable.Get(27034) + str33 + StringTable.Get(25378);
+                            contactHtml = contactHtml + StringTable.Get(27034) + str33 + StringTable.Get(25378);
                         }
-                        string str34 = this.bodyParser.ExtractBody(object4.dxldata, StringTable.Get(27076));
+                        string str34 = this.bodyParser.ExtractBody(document.dxldata, StringTable.Get(27076));
                         if (!string.IsNullOrEmpty(str34))
                         {
-                            str6 = str6 + StringTable.Get(27100) + str34 + StringTable.Get(25378);
+                            contactHtml = contactHtml + StringTable.Get(27100) + str34 + StringTable.Get(25378);
                         }
-                        string str35 = this.bodyParser.ExtractBody(object4.dxldata, StringTable.Get(27142));
+                        string str35 = this.bodyParser.ExtractBody(document.dxldata, StringTable.Get(27142));
                         if (!string.IsNullOrEmpty(str35))
                         {
-                            str6 = str6 + StringTable.Get(27164) + str35 + StringTable.Get(25378);
+                            contactHtml = contactHtml + StringTable.Get(27164) + str35 + StringTable.Get(25378);
                         }
-                        string str36 = this.bodyParser.ExtractBody(object4.dxldata, StringTable.Get(27204));
+                        string str36 = this.bodyParser.ExtractBody(document.dxldata, StringTable.Get(27204));
                         if (!string.IsNullOrEmpty(str36))
                         {
-                            str6 = str6 + StringTable.Get(27230) + str36 + StringTable.Get(25378);
+                            contactHtml = contactHtml + StringTable.Get(27230) + str36 + StringTable.Get(25378);
                         }
-                        string str37 = this.bodyParser.ExtractBody(object4.dxldata, StringTable.Get(27274));
+                        string str37 = this.bodyParser.ExtractBody(document.dxldata, StringTable.Get(27274));
                         if (!string.IsNullOrEmpty(str37))
                         {
-                            str6 = str6 + StringTable.Get(27286) + str37 + StringTable.Get(25378);
+                            contactHtml = contactHtml + StringTable.Get(27286) + str37 + StringTable.Get(25378);
                         }
-                        string str38 = this.bodyParser.ExtractBody(object4.dxldata, StringTable.Get(27316));
+                        string str38 = this.bodyParser.ExtractBody(document.dxldata, StringTable.Get(27316));
                         if (!string.IsNullOrEmpty(str38))
                         {
-                            str6 = str6 + StringTable.Get(27330) + str38 + StringTable.Get(25378);
+                            contactHtml = contactHtml + StringTable.Get(27330) + str38 + StringTable.Get(25378);
                         }
-                        string str39 = this.bodyParser.ExtractBody(object4.dxldata, StringTable.Get(27362));
+                        string str39 = this.bodyParser.ExtractBody(document.dxldata, StringTable.Get(27362));
                         if (!string.IsNullOrEmpty(str39))
                         {
-                            str6 = str6 + StringTable.Get(27378) + str39 + StringTable.Get(25378);
+                            contactHtml = contactHtml + StringTable.Get(27378) + str39 + StringTable.Get(25378);
                         }
-                        string str40 = this.bodyParser.ExtractBody(object4.dxldata, StringTable.Get(27412));
+                        string str40 = this.bodyParser.ExtractBody(document.dxldata, StringTable.Get(27412));
                         if (!string.IsNullOrEmpty(str40))
                         {
-                            str6 = str6 + StringTable.Get(27436) + str40 + StringTable.Get(25378);
+                            contactHtml = contactHtml + StringTable.Get(27436) + str40 + StringTable.Get(25378);
                         }
-                        string str41 = this.bodyParser.ExtractBody(object4.dxldata, StringTable.Get(27478));
+                        string str41 = this.bodyParser.ExtractBody(document.dxldata, StringTable.Get(27478));
                         if (!string.IsNullOrEmpty(str41))
                         {
-                            str6 = str6 + StringTable.Get(27520) + str41 + StringTable.Get(25378);
+                            contactHtml = contactHtml + StringTable.Get(27520) + str41 + StringTable.Get(25378);
                         }
-                        string str42 = this.bodyParser.ExtractBody(object4.dxldata, StringTable.Get(27580));
+                        string str42 = this.bodyParser.ExtractBody(document.dxldata, StringTable.Get(27580));
                         if (!string.IsNullOrEmpty(str42))
                         {
-                            str6 = str6 + StringTable.Get(27604) + str42 + StringTable.Get(25378);
+                            contactHtml = contactHtml + StringTable.Get(27604) + str42 + StringTable.Get(25378);
                         }
-                        string str43 = this.bodyParser.ExtractBody(object4.dxldata, StringTable.Get(27646));
+                        string str43 = this.bodyParser.ExtractBody(document.dxldata, StringTable.Get(27646));
                         if (!string.IsNullOrEmpty(str43))
                         {
-                            str6 = str6 + StringTable.Get(27672) + str43 + StringTable.Get(25378);
+                            contactHtml = contactHtml + StringTable.Get(27672) + str43 + StringTable.Get(25378);
                         }
-                        string str44 = this.bodyParser.ExtractBody(object4.dxldata, StringTable.Get(27716));
+                        string str44 = this.bodyParser.ExtractBody(document.dxldata, StringTable.Get(27716));
                         if (!string.IsNullOrEmpty(str44))
                         {
-                            str6 = str6 + StringTable.Get(27746) + str44 + StringTable.Get(25378);
+                            contactHtml = contactHtml + StringTable.Get(27746) + str44 + StringTable.Get(25378);
                         }
-                        string str45 = this.bodyParser.ExtractBody(object4.dxldata, StringTable.Get(27794));
+                        string str45 = this.bodyParser.ExtractBody(document.dxldata, StringTable.Get(27794));
                         if (!string.IsNullOrEmpty(str45))
                         {
-                            str6 = str6 + StringTable.Get(27806) + str45 + StringTable.Get(25378);
+                            contactHtml = contactHtml + StringTable.Get(27806) + str45 + StringTable.Get(25378);
                         }
-                        string str46 = this.bodyParser.ExtractBody(object4.dxldata, StringTable.Get(27836));
+                        string str46 = this.bodyParser.ExtractBody(document.dxldata, StringTable.Get(27836));
                         if (!string.IsNullOrEmpty(str46))
                         {
-                            str6 = str6 + StringTable.Get(27850) + str46 + StringTable.Get(25378);
+                            contactHtml = contactHtml + StringTable.Get(27850) + str46 + StringTable.Get(25378);
                         }
-                        string str47 = this.bodyParser.ExtractBody(object4.dxldata, StringTable.Get(25100));
+                        string str47 = this.bodyParser.ExtractBody(document.dxldata, StringTable.Get(25100));
                         if (!string.IsNullOrEmpty(str47))
                         {
-                            str6 = str6 + StringTable.Get(27882) + str47 + StringTable.Get(25378);
+                            contactHtml = contactHtml + StringTable.Get(27882) + str47 + StringTable.Get(25378);
                         }
-                        string str48 = this.bodyParser.ExtractBody(object4.dxldata, StringTable.Get(27922));
+                        string str48 = this.bodyParser.ExtractBody(document.dxldata, StringTable.Get(27922));
                         if (!string.IsNullOrEmpty(str48))
                         {
-                            str6 = str6 + StringTable.Get(27956) + str48 + StringTable.Get(25378);
+                            contactHtml = contactHtml + StringTable.Get(27956) + str48 + StringTable.Get(25378);
                         }
-                        string str49 = this.bodyParser.ExtractBody(object4.dxldata, StringTable.Get(28008));
+                        string str49 = this.bodyParser.ExtractBody(document.dxldata, StringTable.Get(28008));
                         if (!string.IsNullOrEmpty(str49))
                         {
-                            str6 = str6 + StringTable.Get(28038) + str49 + StringTable.Get(25378);
+                            contactHtml = contactHtml + StringTable.Get(28038) + str49 + StringTable.Get(25378);
                         }
-                        string str50 = this.bodyParser.ExtractBody(object4.dxldata, StringTable.Get(28086));
+                        string str50 = this.bodyParser.ExtractBody(document.dxldata, StringTable.Get(28086));
                         if (!string.IsNullOrEmpty(str50))
                         {
-                            str6 = str6 + StringTable.Get(28112) + str50 + StringTable.Get(25378);
+                            contactHtml = contactHtml + StringTable.Get(28112) + str50 + StringTable.Get(25378);
                         }
-                        string str51 = this.bodyParser.ExtractBody(object4.dxldata, StringTable.Get(28156));
+                        string str51 = this.bodyParser.ExtractBody(document.dxldata, StringTable.Get(28156));
                         if (!string.IsNullOrEmpty(str51))
                         {
-                            str6 = str6 + StringTable.Get(28190) + str51 + StringTable.Get(25378);
+                            contactHtml = contactHtml + StringTable.Get(28190) + str51 + StringTable.Get(25378);
                         }
-                        string str52 = this.bodyParser.ExtractBody(object4.dxldata, StringTable.Get(28242));
+                        string str52 = this.bodyParser.ExtractBody(document.dxldata, StringTable.Get(28242));
                         if (!string.IsNullOrEmpty(str52))
                         {
-                            str6 = str6 + StringTable.Get(28260) + this.CleanMessageText(str52) + StringTable.Get(25378);
+                            contactHtml = contactHtml + StringTable.Get(28260) + this.CleanMessageText(str52) + StringTable.Get(25378);
                         }
                         path = this.tempPath + StringTable.Get(28304);
                         if (File.Exists(path))
@@ -338,10 +336,10 @@ namespace QuabeNex
                         }
                         using (StreamWriter writer = new StreamWriter(path, false, Encoding.UTF8))
                         {
-                            this.bodyTextBox.Text = str6;
-                            if (!string.IsNullOrEmpty(str6))
+                            this.bodyTextBox.Text = contactHtml;
+                            if (!string.IsNullOrEmpty(contactHtml))
                             {
-                                writer.Write(str6);
+                                writer.Write(contactHtml);
                                 writer.Close();
                             }
                         }
@@ -352,58 +350,58 @@ namespace QuabeNex
                     }
                     else
                     {
-                        if ((object4.doctype == StringTable.Get(28326)) || (object4.doctype == StringTable.Get(18322)))
+                        if ((document.doctype == StringTable.Get(28326)) || (document.doctype == StringTable.Get(18322)))
                         {
-                            string str53 = "";
-                            string str54 = this.bodyParser.ExtractBody(object4.dxldata, StringTable.Get(28346));
+                            string calendarHtml = "";
+                            string str54 = this.bodyParser.ExtractBody(document.dxldata, StringTable.Get(28346));
                             if (!string.IsNullOrEmpty(str54))
                             {
-                                str53 = str53 + StringTable.Get(28376) + str54 + StringTable.Get(25378);
+                                calendarHtml = calendarHtml + StringTable.Get(28376) + str54 + StringTable.Get(25378);
                             }
-                            string str55 = this.bodyParser.ExtractBody(object4.dxldata, StringTable.Get(28424));
+                            string str55 = this.bodyParser.ExtractBody(document.dxldata, StringTable.Get(28424));
                             if (!string.IsNullOrEmpty(str55))
                             {
-                                str53 = str53 + StringTable.Get(28450) + str55 + StringTable.Get(25378);
+                                calendarHtml = calendarHtml + StringTable.Get(28450) + str55 + StringTable.Get(25378);
                             }
-                            string str56 = this.bodyParser.ExtractBody(object4.dxldata, StringTable.Get(28494));
+                            string str56 = this.bodyParser.ExtractBody(document.dxldata, StringTable.Get(28494));
                             if (!string.IsNullOrEmpty(str56))
                             {
-                                str53 = str53 + StringTable.Get(28530) + str56 + StringTable.Get(25378);
+                                calendarHtml = calendarHtml + StringTable.Get(28530) + str56 + StringTable.Get(25378);
                             }
-                            string str57 = this.bodyParser.ExtractBody(object4.dxldata, StringTable.Get(28584));
+                            string str57 = this.bodyParser.ExtractBody(document.dxldata, StringTable.Get(28584));
                             if (!string.IsNullOrEmpty(str57))
                             {
-                                str53 = str53 + StringTable.Get(28614) + str57 + StringTable.Get(25378);
+                                calendarHtml = calendarHtml + StringTable.Get(28614) + str57 + StringTable.Get(25378);
                             }
-                            string str58 = this.bodyParser.ExtractBody(object4.dxldata, StringTable.Get(28660));
+                            string str58 = this.bodyParser.ExtractBody(document.dxldata, StringTable.Get(28660));
                             if (!string.IsNullOrEmpty(str58))
                             {
-                                str53 = str53 + StringTable.Get(28682) + str58 + StringTable.Get(25378);
+                                calendarHtml = calendarHtml + StringTable.Get(28682) + str58 + StringTable.Get(25378);
                             }
-                            string str59 = this.bodyParser.ExtractBody(object4.dxldata, StringTable.Get(12344));
+                            string str59 = this.bodyParser.ExtractBody(document.dxldata, StringTable.Get(12344));
                             if (!string.IsNullOrEmpty(str59))
                             {
-                                str53 = str53 + StringTable.Get(28720) + str59 + StringTable.Get(25378);
+                                calendarHtml = calendarHtml + StringTable.Get(28720) + str59 + StringTable.Get(25378);
                             }
-                            string str60 = this.bodyParser.ExtractBody(object4.dxldata, StringTable.Get(28756));
+                            string str60 = this.bodyParser.ExtractBody(document.dxldata, StringTable.Get(28756));
                             if (!string.IsNullOrEmpty(str60))
                             {
-                                str53 = str53 + StringTable.Get(28782) + str60 + StringTable.Get(25378);
+                                calendarHtml = calendarHtml + StringTable.Get(28782) + str60 + StringTable.Get(25378);
                             }
-                            string str61 = this.bodyParser.ExtractBody(object4.dxldata, StringTable.Get(28826));
+                            string str61 = this.bodyParser.ExtractBody(document.dxldata, StringTable.Get(28826));
                             if (!string.IsNullOrEmpty(str61))
                             {
-                                str53 = str53 + StringTable.Get(28852) + str61 + StringTable.Get(25378);
+                                calendarHtml = calendarHtml + StringTable.Get(28852) + str61 + StringTable.Get(25378);
                             }
-                            string str62 = this.bodyParser.ExtractBody(object4.dxldata, StringTable.Get(28896));
+                            string str62 = this.bodyParser.ExtractBody(document.dxldata, StringTable.Get(28896));
                             if (!string.IsNullOrEmpty(str62))
                             {
-                                str53 = str53 + StringTable.Get(28932) + str62 + StringTable.Get(25378);
+                                calendarHtml = calendarHtml + StringTable.Get(28932) + str62 + StringTable.Get(25378);
                             }
-                            string str63 = this.bodyParser.ExtractBody(object4.dxldata, StringTable.Get(25558));
+                            string str63 = this.bodyParser.ExtractBody(document.dxldata, StringTable.Get(25558));
                             if (!string.IsNullOrEmpty(str63))
                             {
-                                str53 = str53 + StringTable.Get(25578) + str63 + StringTable.Get(25378);
+                                calendarHtml = calendarHtml + StringTable.Get(25578) + str63 + StringTable.Get(25378);
                             }
                             path = this.tempPath + StringTable.Get(28304);
                             if (File.Exists(path))
@@ -412,10 +410,10 @@ namespace QuabeNex
                             }
                             using (StreamWriter writer2 = new StreamWriter(path, false, Encoding.UTF8))
                             {
-                                if (!string.IsNullOrEmpty(str53))
+                                if (!string.IsNullOrEmpty(calendarHtml))
                                 {
-                                    writer2.Write(str53);
-                                    this.bodyTextBox.Text = str53;
+                                    writer2.Write(calendarHtml);
+                                    this.bodyTextBox.Text = calendarHtml;
                                     writer2.Close();
                                 }
                             }
@@ -426,7 +424,7 @@ namespace QuabeNex
                         }
                         else
                         {
-                            List<messageBody> body = object4.Body;
+                            List<messageBody> body = document.Body;
                             bool flag = false;
                             foreach (messageBody grouping in body)
                             {

@@ -134,10 +134,10 @@ namespace QuabeNex.Tests
             MessageList.Items.Cast<ListViewItem>().Single(i => i.SubItems[2].Text == "Quarterly report").Selected = true;
             Application.DoEvents();
 
-            Assert.Equal("Erin Sender <erin@example.org>", Ui.Get<Label>(form, "ownerLabel").Text);
-            Assert.Equal("Quarterly report", Ui.Get<Label>(form, "toLabel").Text);
-            Assert.Equal("2024-03-05 10:20:00", Ui.Get<Label>(form, "subjectLabel").Text);
-            Assert.Equal("ann@example.org;bob@example.org", Ui.Get<Label>(form, "targetLabel").Text);
+            Assert.Equal("Erin Sender <erin@example.org>", Ui.Get<Label>(form, "fromValueLabel").Text);
+            Assert.Equal("Quarterly report", Ui.Get<Label>(form, "subjectValueLabel").Text);
+            Assert.Equal("2024-03-05 10:20:00", Ui.Get<Label>(form, "dateValueLabel").Text);
+            Assert.Equal("ann@example.org;bob@example.org", Ui.Get<Label>(form, "toValueLabel").Text);
             Assert.Equal("attachment of Quarterly report", File.ReadAllText(attachmentPath));
         }
 
