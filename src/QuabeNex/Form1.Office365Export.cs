@@ -180,229 +180,229 @@ namespace QuabeNex
                                                                         {
                                                                             contact.NameInfo.DisplayName = contactName;
                                                                         }
-                                                                        string str2 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "department");
-                                                                        string str3 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "profession");
-                                                                        if (!string.IsNullOrEmpty(str2))
+                                                                        string department = bodyParser.ExtractBody(dxlfilekdata.dxldata, "department");
+                                                                        string profession = bodyParser.ExtractBody(dxlfilekdata.dxldata, "profession");
+                                                                        if (!string.IsNullOrEmpty(department))
                                                                         {
                                                                             // ProfessionalInfo is replaced only when a
                                                                             // department is present. The profession and the
                                                                             // fields below it are then written onto whichever
                                                                             // ProfessionalInfo the contact holds.
-                                                                            contact.ProfessionalInfo = new MapiContactProfessionalPropertySet(str2, str3);
+                                                                            contact.ProfessionalInfo = new MapiContactProfessionalPropertySet(department, profession);
                                                                         }
-                                                                        if (string.IsNullOrEmpty(str3) == false)
+                                                                        if (string.IsNullOrEmpty(profession) == false)
                                                                         {
-                                                                            contact.ProfessionalInfo.Profession = str3;
+                                                                            contact.ProfessionalInfo.Profession = profession;
                                                                         }
-                                                                        string str4 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "organization");
-                                                                        if (!string.IsNullOrEmpty(str4))
+                                                                        string organization = bodyParser.ExtractBody(dxlfilekdata.dxldata, "organization");
+                                                                        if (!string.IsNullOrEmpty(organization))
                                                                         {
                                                                             // The "organization" value is stored as the
                                                                             // department name.
-                                                                            contact.ProfessionalInfo.DepartmentName = str4;
+                                                                            contact.ProfessionalInfo.DepartmentName = organization;
                                                                         }
-                                                                        string str5 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "ofileu");
-                                                                        if (!string.IsNullOrEmpty(str5))
+                                                                        string officeLocation = bodyParser.ExtractBody(dxlfilekdata.dxldata, "ofileu");
+                                                                        if (!string.IsNullOrEmpty(officeLocation))
                                                                         {
-                                                                            contact.ProfessionalInfo.OfficeLocation = str5;
+                                                                            contact.ProfessionalInfo.OfficeLocation = officeLocation;
                                                                         }
-                                                                        string str6 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "assistant");
-                                                                        if (!string.IsNullOrEmpty(str6))
+                                                                        string assistant = bodyParser.ExtractBody(dxlfilekdata.dxldata, "assistant");
+                                                                        if (!string.IsNullOrEmpty(assistant))
                                                                         {
-                                                                            contact.ProfessionalInfo.Assistant = str6;
+                                                                            contact.ProfessionalInfo.Assistant = assistant;
                                                                         }
-                                                                        string str7 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "manager");
-                                                                        if (!string.IsNullOrEmpty(str7))
+                                                                        string manager = bodyParser.ExtractBody(dxlfilekdata.dxldata, "manager");
+                                                                        if (!string.IsNullOrEmpty(manager))
                                                                         {
-                                                                            contact.ProfessionalInfo.ManagerName = str7;
+                                                                            contact.ProfessionalInfo.ManagerName = manager;
                                                                         }
-                                                                        string str8 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "spouse");
-                                                                        if (!string.IsNullOrEmpty(str8))
+                                                                        string spouse = bodyParser.ExtractBody(dxlfilekdata.dxldata, "spouse");
+                                                                        if (!string.IsNullOrEmpty(spouse))
                                                                         {
-                                                                            contact.PersonalInfo.SpouseName = str8;
+                                                                            contact.PersonalInfo.SpouseName = spouse;
                                                                         }
-                                                                        string str9 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "ichildru");
-                                                                        if (!string.IsNullOrEmpty(str9))
+                                                                        string children = bodyParser.ExtractBody(dxlfilekdata.dxldata, "ichildru");
+                                                                        if (!string.IsNullOrEmpty(children))
                                                                         {
                                                                             // The split is on single spaces, so two spaces in a
                                                                             // row give an empty entry. For example, "Ann  Bob"
                                                                             // becomes ["Ann", "", "Bob"].
-                                                                            contact.PersonalInfo.Children = str9.Split(new char[] { ' ' });
+                                                                            contact.PersonalInfo.Children = children.Split(new char[] { ' ' });
                                                                         }
-                                                                        string str10 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "ophonenumber");
-                                                                        if (!string.IsNullOrEmpty(str10))
+                                                                        string businessPhone = bodyParser.ExtractBody(dxlfilekdata.dxldata, "ophonenumber");
+                                                                        if (!string.IsNullOrEmpty(businessPhone))
                                                                         {
-                                                                            contact.Telephones.BusinessTelephoneNumber = str10;
+                                                                            contact.Telephones.BusinessTelephoneNumber = businessPhone;
                                                                         }
-                                                                        string str11 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "fax_number");
-                                                                        if (!string.IsNullOrEmpty(str11))
+                                                                        string businessFax = bodyParser.ExtractBody(dxlfilekdata.dxldata, "fax_number");
+                                                                        if (!string.IsNullOrEmpty(businessFax))
                                                                         {
-                                                                            contact.ElectronicAddresses.BusinessFax.FaxNumber = str11;
+                                                                            contact.ElectronicAddresses.BusinessFax.FaxNumber = businessFax;
                                                                         }
-                                                                        string str12 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "cellular");
-                                                                        if (!string.IsNullOrEmpty(str12))
+                                                                        string mobilePhone = bodyParser.ExtractBody(dxlfilekdata.dxldata, "cellular");
+                                                                        if (!string.IsNullOrEmpty(mobilePhone))
                                                                         {
-                                                                            contact.Telephones.MobileTelephoneNumber = str12;
+                                                                            contact.Telephones.MobileTelephoneNumber = mobilePhone;
                                                                         }
-                                                                        string str13 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "aphonenumber");
-                                                                        if (!string.IsNullOrEmpty(str13))
+                                                                        string assistantPhone = bodyParser.ExtractBody(dxlfilekdata.dxldata, "aphonenumber");
+                                                                        if (!string.IsNullOrEmpty(assistantPhone))
                                                                         {
-                                                                            contact.Telephones.AssistantTelephoneNumber = str13;
+                                                                            contact.Telephones.AssistantTelephoneNumber = assistantPhone;
                                                                         }
-                                                                        string str14 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "primary_phone");
-                                                                        if (!string.IsNullOrEmpty(str14))
+                                                                        string primaryPhone = bodyParser.ExtractBody(dxlfilekdata.dxldata, "primary_phone");
+                                                                        if (!string.IsNullOrEmpty(primaryPhone))
                                                                         {
-                                                                            contact.Telephones.PrimaryTelephoneNumber = str14;
+                                                                            contact.Telephones.PrimaryTelephoneNumber = primaryPhone;
                                                                         }
-                                                                        string str15 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "phonenumber");
-                                                                        if (!string.IsNullOrEmpty(str15))
+                                                                        string phoneNumber = bodyParser.ExtractBody(dxlfilekdata.dxldata, "phonenumber");
+                                                                        if (!string.IsNullOrEmpty(phoneNumber))
                                                                         {
-                                                                            contact.Telephones.HomeTelephoneNumber = str15;
+                                                                            contact.Telephones.HomeTelephoneNumber = phoneNumber;
                                                                         }
-                                                                        string str16 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "homepage");
-                                                                        if (!string.IsNullOrEmpty(str16))
+                                                                        string homePage = bodyParser.ExtractBody(dxlfilekdata.dxldata, "homepage");
+                                                                        if (!string.IsNullOrEmpty(homePage))
                                                                         {
-                                                                            contact.PersonalInfo.PersonalHomePage = str16;
+                                                                            contact.PersonalInfo.PersonalHomePage = homePage;
                                                                         }
-                                                                        string str17 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "ozip");
-                                                                        if (!string.IsNullOrEmpty(str17))
+                                                                        string workPostalCode = bodyParser.ExtractBody(dxlfilekdata.dxldata, "ozip");
+                                                                        if (!string.IsNullOrEmpty(workPostalCode))
                                                                         {
-                                                                            contact.PhysicalAddresses.WorkAddress.PostalCode = str17;
+                                                                            contact.PhysicalAddresses.WorkAddress.PostalCode = workPostalCode;
                                                                         }
-                                                                        string str18 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "country");
-                                                                        if (!string.IsNullOrEmpty(str18))
+                                                                        string workCountry = bodyParser.ExtractBody(dxlfilekdata.dxldata, "country");
+                                                                        if (!string.IsNullOrEmpty(workCountry))
                                                                         {
-                                                                            contact.PhysicalAddresses.WorkAddress.Country = str18;
+                                                                            contact.PhysicalAddresses.WorkAddress.Country = workCountry;
                                                                         }
-                                                                        string str19 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "ohzip");
-                                                                        if (!string.IsNullOrEmpty(str19))
+                                                                        string homePostalCode = bodyParser.ExtractBody(dxlfilekdata.dxldata, "ohzip");
+                                                                        if (!string.IsNullOrEmpty(homePostalCode))
                                                                         {
-                                                                            contact.PhysicalAddresses.HomeAddress.PostalCode = str19;
+                                                                            contact.PhysicalAddresses.HomeAddress.PostalCode = homePostalCode;
                                                                         }
-                                                                        string str20 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "hcountry");
-                                                                        if (!string.IsNullOrEmpty(str20))
+                                                                        string homeCountry = bodyParser.ExtractBody(dxlfilekdata.dxldata, "hcountry");
+                                                                        if (!string.IsNullOrEmpty(homeCountry))
                                                                         {
-                                                                            contact.PhysicalAddresses.HomeAddress.Country = str20;
+                                                                            contact.PhysicalAddresses.HomeAddress.Country = homeCountry;
                                                                         }
-                                                                        string str22 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "haddress");
-                                                                        if (!string.IsNullOrEmpty(str22))
+                                                                        string homeAddress = bodyParser.ExtractBody(dxlfilekdata.dxldata, "haddress");
+                                                                        if (!string.IsNullOrEmpty(homeAddress))
                                                                         {
-                                                                            contact.PhysicalAddresses.HomeAddress.Address = str22;
+                                                                            contact.PhysicalAddresses.HomeAddress.Address = homeAddress;
                                                                         }
-                                                                        string str23 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "fileunder");
-                                                                        if (!string.IsNullOrEmpty(str23))
+                                                                        string fileUnder = bodyParser.ExtractBody(dxlfilekdata.dxldata, "fileunder");
+                                                                        if (!string.IsNullOrEmpty(fileUnder))
                                                                         {
-                                                                            contact.NameInfo.FileUnder = str23;
+                                                                            contact.NameInfo.FileUnder = fileUnder;
                                                                         }
-                                                                        string str24 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "xphoneumber");
-                                                                        if (!string.IsNullOrEmpty(str24))
+                                                                        string business2Phone = bodyParser.ExtractBody(dxlfilekdata.dxldata, "xphoneumber");
+                                                                        if (!string.IsNullOrEmpty(business2Phone))
                                                                         {
-                                                                            contact.Telephones.Business2TelephoneNumber = str24;
+                                                                            contact.Telephones.Business2TelephoneNumber = business2Phone;
                                                                         }
-                                                                        string str25 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "hphonenumber");
-                                                                        if (!string.IsNullOrEmpty(str25))
+                                                                        string homePhone = bodyParser.ExtractBody(dxlfilekdata.dxldata, "hphonenumber");
+                                                                        if (!string.IsNullOrEmpty(homePhone))
                                                                         {
-                                                                            contact.Telephones.HomeTelephoneNumber = str25;
+                                                                            contact.Telephones.HomeTelephoneNumber = homePhone;
                                                                         }
-                                                                        string str26 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "h2phonenumber");
-                                                                        if (!string.IsNullOrEmpty(str26))
+                                                                        string home2Phone = bodyParser.ExtractBody(dxlfilekdata.dxldata, "h2phonenumber");
+                                                                        if (!string.IsNullOrEmpty(home2Phone))
                                                                         {
-                                                                            contact.Telephones.Home2TelephoneNumber = str26;
+                                                                            contact.Telephones.Home2TelephoneNumber = home2Phone;
                                                                         }
-                                                                        string str27 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "pager");
-                                                                        if (!string.IsNullOrEmpty(str27))
+                                                                        string pager = bodyParser.ExtractBody(dxlfilekdata.dxldata, "pager");
+                                                                        if (!string.IsNullOrEmpty(pager))
                                                                         {
-                                                                            contact.Telephones.PagerTelephoneNumber = str27;
+                                                                            contact.Telephones.PagerTelephoneNumber = pager;
                                                                         }
-                                                                        string str29 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "familyname");
-                                                                        if (!string.IsNullOrEmpty(str29))
+                                                                        string familyName = bodyParser.ExtractBody(dxlfilekdata.dxldata, "familyname");
+                                                                        if (!string.IsNullOrEmpty(familyName))
                                                                         {
-                                                                            contact.NameInfo.Surname = str29;
+                                                                            contact.NameInfo.Surname = familyName;
                                                                         }
-                                                                        string str30 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "initials");
-                                                                        if (!string.IsNullOrEmpty(str30))
+                                                                        string initials = bodyParser.ExtractBody(dxlfilekdata.dxldata, "initials");
+                                                                        if (!string.IsNullOrEmpty(initials))
                                                                         {
-                                                                            contact.NameInfo.Initials = str30;
+                                                                            contact.NameInfo.Initials = initials;
                                                                         }
 
-                                                                        string str32 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "ostreet");
-                                                                        if (!string.IsNullOrEmpty(str32))
+                                                                        string workStreet = bodyParser.ExtractBody(dxlfilekdata.dxldata, "ostreet");
+                                                                        if (!string.IsNullOrEmpty(workStreet))
                                                                         {
-                                                                            contact.PhysicalAddresses.WorkAddress.Street = str32;
+                                                                            contact.PhysicalAddresses.WorkAddress.Street = workStreet;
                                                                         }
 
-                                                                        string str33 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "ocity");
-                                                                        if (!string.IsNullOrEmpty(str33))
+                                                                        string workCity = bodyParser.ExtractBody(dxlfilekdata.dxldata, "ocity");
+                                                                        if (!string.IsNullOrEmpty(workCity))
                                                                         {
-                                                                            contact.PhysicalAddresses.WorkAddress.City = str33;
+                                                                            contact.PhysicalAddresses.WorkAddress.City = workCity;
                                                                         }
 
-                                                                        string str34 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "ostate");
-                                                                        if (!string.IsNullOrEmpty(str34))
+                                                                        string workState = bodyParser.ExtractBody(dxlfilekdata.dxldata, "ostate");
+                                                                        if (!string.IsNullOrEmpty(workState))
                                                                         {
-                                                                            contact.PhysicalAddresses.WorkAddress.StateOrProvince = str34;
+                                                                            contact.PhysicalAddresses.WorkAddress.StateOrProvince = workState;
                                                                         }
 
-                                                                        string str35 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "hstreet");
-                                                                        if (!string.IsNullOrEmpty(str35))
+                                                                        string homeStreet = bodyParser.ExtractBody(dxlfilekdata.dxldata, "hstreet");
+                                                                        if (!string.IsNullOrEmpty(homeStreet))
                                                                         {
-                                                                            contact.PhysicalAddresses.HomeAddress.Street = str35;
+                                                                            contact.PhysicalAddresses.HomeAddress.Street = homeStreet;
                                                                         }
 
-                                                                        string str36 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "hcity");
-                                                                        if (!string.IsNullOrEmpty(str36))
+                                                                        string homeCity = bodyParser.ExtractBody(dxlfilekdata.dxldata, "hcity");
+                                                                        if (!string.IsNullOrEmpty(homeCity))
                                                                         {
-                                                                            contact.PhysicalAddresses.HomeAddress.City = str36;
+                                                                            contact.PhysicalAddresses.HomeAddress.City = homeCity;
                                                                         }
 
-                                                                        string str37 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "hstate");
-                                                                        if (!string.IsNullOrEmpty(str37))
+                                                                        string homeState = bodyParser.ExtractBody(dxlfilekdata.dxldata, "hstate");
+                                                                        if (!string.IsNullOrEmpty(homeState))
                                                                         {
-                                                                            contact.PhysicalAddresses.HomeAddress.StateOrProvince = str37;
+                                                                            contact.PhysicalAddresses.HomeAddress.StateOrProvince = homeState;
                                                                         }
 
-                                                                        string str38 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "nickname");
-                                                                        if (!string.IsNullOrEmpty(str38))
+                                                                        string nickname = bodyParser.ExtractBody(dxlfilekdata.dxldata, "nickname");
+                                                                        if (!string.IsNullOrEmpty(nickname))
                                                                         {
-                                                                            contact.NameInfo.Nickname = str38;
+                                                                            contact.NameInfo.Nickname = nickname;
                                                                         }
 
-                                                                        string str39 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "oaddress");
-                                                                        if (!string.IsNullOrEmpty(str39))
+                                                                        string workAddress = bodyParser.ExtractBody(dxlfilekdata.dxldata, "oaddress");
+                                                                        if (!string.IsNullOrEmpty(workAddress))
                                                                         {
-                                                                            contact.PhysicalAddresses.WorkAddress.Address = str39;
+                                                                            contact.PhysicalAddresses.WorkAddress.Address = workAddress;
                                                                         }
 
-                                                                        string str40 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "middlename");
-                                                                        if (!string.IsNullOrEmpty(str40))
+                                                                        string middleName = bodyParser.ExtractBody(dxlfilekdata.dxldata, "middlename");
+                                                                        if (!string.IsNullOrEmpty(middleName))
                                                                         {
-                                                                            contact.NameInfo.MiddleName = str40;
+                                                                            contact.NameInfo.MiddleName = middleName;
                                                                         }
 
-                                                                        string str41 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "email");
-                                                                        if (!string.IsNullOrEmpty(str41))
+                                                                        string email = bodyParser.ExtractBody(dxlfilekdata.dxldata, "email");
+                                                                        if (!string.IsNullOrEmpty(email))
                                                                         {
                                                                             // The same value serves as both the display name and
                                                                             // the address.
-                                                                            contact.ElectronicAddresses.Email1.DisplayName = str41;
-                                                                            contact.ElectronicAddresses.Email1.EmailAddress = str41;
+                                                                            contact.ElectronicAddresses.Email1.DisplayName = email;
+                                                                            contact.ElectronicAddresses.Email1.EmailAddress = email;
                                                                         }
 
-                                                                        string str42 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "bhomepgae");
-                                                                        if (!string.IsNullOrEmpty(str42))
+                                                                        string businessHomePage = bodyParser.ExtractBody(dxlfilekdata.dxldata, "bhomepgae");
+                                                                        if (!string.IsNullOrEmpty(businessHomePage))
                                                                         {
-                                                                            contact.PersonalInfo.BusinessHomePage = str42;
+                                                                            contact.PersonalInfo.BusinessHomePage = businessHomePage;
                                                                         }
 
-                                                                        string str43 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "messageBodyText");
+                                                                        string bodyText = bodyParser.ExtractBody(dxlfilekdata.dxldata, "messageBodyText");
                                                                         // The text is trimmed before the emptiness test, so
                                                                         // a whitespace-only body is not stored.
-                                                                        str43 = str43.Trim();
-                                                                        if (!string.IsNullOrEmpty(str43))
+                                                                        bodyText = bodyText.Trim();
+                                                                        if (!string.IsNullOrEmpty(bodyText))
                                                                         {
                                                                             // The body text goes through CleanHtmlText before it
                                                                             // is stored.
-                                                                            contact.Body = CleanHtmlText(str43);
+                                                                            contact.Body = CleanHtmlText(bodyText);
                                                                         }
 
                                                                         MapiContactEventPropertySet events = new MapiContactEventPropertySet();
