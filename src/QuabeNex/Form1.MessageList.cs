@@ -163,27 +163,27 @@ namespace QuabeNex
                 folderTree.ExpandAll();
             }
         }
-        private void LoadMessages(clsFolderList of2)
+        private void LoadMessages(clsFolderList folder)
         {
             try
             {
                 // The tree node's full path is used directly as a disk path. When no such
                 // directory exists, nothing is loaded and the folder's cache stays unset.
-                if (Directory.Exists(of2.TreeNode.FullPath))
+                if (Directory.Exists(folder.TreeNode.FullPath))
                 {
                     this.dxlFiles = new List<dxlfiledataobject>();
-                    DirectoryInfo folderObj = new DirectoryInfo(of2.TreeNode.FullPath);
+                    DirectoryInfo folderObj = new DirectoryInfo(folder.TreeNode.FullPath);
                     if (folderObj.GetFiles().Count() > 0)
                     {
                         if (folderTree.InvokeRequired)
-                            folderTree.Invoke(new MethodInvoker(delegate () { progressForm.ProgressMaximumValue = folderObj.GetFiles().Count() + 1; progressForm.prStatus = "Loading ListofEmails: " + of2.TreeNode.FullPath + "  ..."; }));
+                            folderTree.Invoke(new MethodInvoker(delegate () { progressForm.ProgressMaximumValue = folderObj.GetFiles().Count() + 1; progressForm.prStatus = "Loading ListofEmails: " + folder.TreeNode.FullPath + "  ..."; }));
                         else
                         {
                             // The maximum is one more than the file count, and that count includes
                             // non-.dxl files. Example: 10 files give a maximum of 11, so the bar
                             // never fills completely from .dxl files alone.
                             progressForm.ProgressMaximumValue = folderObj.GetFiles().Count() + 1;
-                            progressForm.prStatus = "Loading ListofEmails: " + of2.TreeNode.FullPath + "  ...";
+                            progressForm.prStatus = "Loading ListofEmails: " + folder.TreeNode.FullPath + "  ...";
                         }
 
 
@@ -411,8 +411,8 @@ namespace QuabeNex
                         // The folder keeps the parsed documents and headers. Once they are stored,
                         // later selections of this folder take the cached branch and skip the
                         // background scan.
-                        of2.MessageList = this.dxlFiles;
-                        of2.MessageHeaderList = this.messageHeaders;
+                        folder.MessageList = this.dxlFiles;
+                        folder.MessageHeaderList = this.messageHeaders;
                     }
 
                 }

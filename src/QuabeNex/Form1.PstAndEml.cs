@@ -202,15 +202,14 @@ namespace QuabeNex
 
             if (System.IO.File.Exists(path))
             {
-                DateTime t = System.DateTime.Now;
-                var CreatePST_returnValue = t.ToString();
+                var timestamp = System.DateTime.Now.ToString();
 
-                CreatePST_returnValue = CreatePST_returnValue.Replace(":", "");
-                CreatePST_returnValue = CreatePST_returnValue.Replace("\\", "");
-                CreatePST_returnValue = CreatePST_returnValue.Replace("/", "");
-                CreatePST_returnValue = CreatePST_returnValue.Replace("-", "");
+                timestamp = timestamp.Replace(":", "");
+                timestamp = timestamp.Replace("\\", "");
+                timestamp = timestamp.Replace("/", "");
+                timestamp = timestamp.Replace("-", "");
 
-                path = baseFolder + "\\" + exportServerName + CreatePST_returnValue + ".pst";
+                path = baseFolder + "\\" + exportServerName + timestamp + ".pst";
             }
 
             return path;
