@@ -42,7 +42,7 @@ namespace DxlMailExtraction
             reader.Close();
             _dxlstring = _stringbuilder.ToString();
             List<NodeDataValue> dynamicList = new List<NodeDataValue>();
-            List<AttachmentFal> _attachList = new List<AttachmentFal>();
+            List<AttachmentFile> _attachList = new List<AttachmentFile>();
 
             string docType = "";
             XmlDocument doc = new XmlDocument();
@@ -211,7 +211,7 @@ namespace DxlMailExtraction
                                                                             // dynamicList, so cell values reach the caller only
                                                                             // as attachment bytes.
                                                                             _chilnode.Value = value;
-                                                                            AttachmentFal _att = new AttachmentFal();
+                                                                            AttachmentFile _att = new AttachmentFile();
                                                                             _att.filename = tablename;
                                                                             _att.filedata = _imagedata;
                                                                             _attachList.Add(_att);

@@ -16,7 +16,7 @@ namespace QuabeNex
         private string _type;
         private List<NodeDataValue> _dxldata;
         private List<AttachmentRef> _attachmentref;
-        private List<AttachmentFal> _attachement;
+        private List<AttachmentFile> _attachement;
         private List<messageBody> _body;
 
         public string filename
@@ -39,7 +39,7 @@ namespace QuabeNex
             get { return _attachmentref; }
             set { _attachmentref = value; }
         }
-        public List<AttachmentFal> Attachments
+        public List<AttachmentFile> Attachments
         {
             get { return _attachement; }
             set { _attachement = value; }
@@ -147,7 +147,7 @@ namespace QuabeNex
     {
     }
 
-    public class AttachmentFal
+    public class AttachmentFile
     {
         private string _filname;
         private byte[] _filedata;

@@ -449,7 +449,7 @@ namespace QuabeNex
                                                                         // advances.
                                                                         if (exchangeInbox != null)
                                                                         {
-                                                                            ExportToContent(exchangeInbox.Id, contact);
+                                                                            ExportContact(exchangeInbox.Id, contact);
                                                                         }
 
                                                                         MethodInvoker showContact = delegate

@@ -15,7 +15,7 @@ namespace QuabeNex
         /// unsigned value, returned in decimal (0 to 4294967295, at most ten digits). For example,
         /// words 1, 2, 4 and 8 give 1^2^4^8 = 15, so the name is "15".
         /// </summary>
-        public string GetFormNumber()
+        public string GetRandomFileStem()
         {
             byte[] guidBytes = Guid.NewGuid().ToByteArray();
             // Uniqueness is only probabilistic. Two calls can yield the same number, and the same
@@ -33,8 +33,8 @@ namespace QuabeNex
             try
             {
                 // Requires tempPath to name an existing, writable directory. The file name comes
-                // from GetFormNumber, so nothing from the message itself ends up in the path.
-                string rfc = tempPath + "\\" + GetFormNumber() + ".eml";
+                // from GetRandomFileStem, so nothing from the message itself ends up in the path.
+                string rfc = tempPath + "\\" + GetRandomFileStem() + ".eml";
                 objMailMessage.Save(rfc, SaveOptions.DefaultEml);
                 EmailMessage emailMessage = new EmailMessage(exchangeService);
                 byte[] mimeContent = File.ReadAllBytes(rfc);
@@ -71,7 +71,7 @@ namespace QuabeNex
         /// professional and address fields, e-mails, phones) skips the rest of that group but still
         /// lets the other groups and the final save run. A null contact produces nothing.
         /// </summary>
-        private void ExportToContent(FolderId folderID, MapiContact contact)
+        private void ExportContact(FolderId folderID, MapiContact contact)
         {
 
 
@@ -598,12 +598,12 @@ namespace QuabeNex
         {
             try
             {
-                Appointment outlooAppContact = new Appointment(exchangeService);
+                Appointment outlookAppointment = new Appointment(exchangeService);
                 if (appointment != null)
                 {
                     try
                     {
-                        outlooAppContact.Body = appointment.Body;
+                        outlookAppointment.Body = appointment.Body;
 
                         if (appointment.Attachments.Count > 0)
                         {
@@ -614,7 +614,7 @@ namespace QuabeNex
                             {
                                     try
                                     {
-                                       outlooAppContact.Attachments.AddFileAttachment(oAtt.FileName, oAtt.BinaryData);
+                                       outlookAppointment.Attachments.AddFileAttachment(oAtt.FileName, oAtt.BinaryData);
                                     }
                                     catch
                                     {
@@ -625,18 +625,18 @@ namespace QuabeNex
                         // Start is assigned before End. If anything earlier in this block throws,
                         // the dates are never set, and the item is saved with the service
                         // defaults.
-                        outlooAppContact.Start = appointment.StartDate;
-                        outlooAppContact.Subject = appointment.Subject;
-                        outlooAppContact.Location = appointment.Location;
+                        outlookAppointment.Start = appointment.StartDate;
+                        outlookAppointment.Subject = appointment.Subject;
+                        outlookAppointment.Location = appointment.Location;
 
-                        outlooAppContact.End = appointment.EndDate;
+                        outlookAppointment.End = appointment.EndDate;
                     }
                     catch
                     {
                     }
                     try
                     {
-                        outlooAppContact.Save(folderID);
+                        outlookAppointment.Save(folderID);
                     }
                     catch (Exception ex)
                     {

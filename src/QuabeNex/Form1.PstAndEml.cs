@@ -295,7 +295,7 @@ namespace QuabeNex
         /// Builds a multipart/mixed EML from the DXL fields and writes it to mailpath. Any failure
         /// is shown, and mailpath is returned even when no file was written.
         /// </summary>
-        private string ConvertToEml(string mailpath, dxlfiledataobject message, bool attchmentfiller)
+        private string ConvertToEml(string mailpath, dxlfiledataobject message, bool fillAttachments)
         {
             string filenameandpath = "";
             try
@@ -615,7 +615,7 @@ namespace QuabeNex
                 {
                     // Bodies are added only when the flag is true. Otherwise the message holds
                     // only its attachments.
-                    if (attchmentfiller == true)
+                    if (fillAttachments == true)
                     {
                         message.Body = bodyParser.ExtractMessageBodies(message.dxldata, "richtext");
                         // All body kinds write into this single part, so when several bodies are
