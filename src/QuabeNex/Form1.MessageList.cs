@@ -316,11 +316,11 @@ namespace QuabeNex
                                                         // "subject".
                                                         if (ofLoad.doctype == "WorkflowNotification" || ofLoad.doctype == "Trip")
                                                         {
-                                                            string wff5 = bodyParser.ExtractBody(ofLoad.dxldata, "AuthorNameAndAddress");
-                                                            string ffsub = bodyParser.ExtractBody(ofLoad.dxldata, "Subject");
+                                                            string author = bodyParser.ExtractBody(ofLoad.dxldata, "AuthorNameAndAddress");
+                                                            string itemSubject = bodyParser.ExtractBody(ofLoad.dxldata, "Subject");
 
-                                                            ovalue.From = wff5;
-                                                            ovalue.Subject = ffsub;
+                                                            ovalue.From = author;
+                                                            ovalue.Subject = itemSubject;
                                                         }
 
 

@@ -408,28 +408,28 @@ namespace QuabeNex
                                                                         MapiContactEventPropertySet events = new MapiContactEventPropertySet();
                                                                         try
                                                                         {
-                                                                            string date1 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "gotbday");
-                                                                            string date2 = bodyParser.ExtractBody(dxlfilekdata.dxldata, "wed_anniv");
+                                                                            string birthday = bodyParser.ExtractBody(dxlfilekdata.dxldata, "gotbday");
+                                                                            string anniversary = bodyParser.ExtractBody(dxlfilekdata.dxldata, "wed_anniv");
                                                                             // Each date is parsed separately with DateTime.Parse
                                                                             // in the current culture. A date that fails to parse
                                                                             // is left unset without affecting the other date or
                                                                             // the contact.
-                                                                            if (date1 != null && date1.ToString() != "")
+                                                                            if (birthday != null && birthday.ToString() != "")
                                                                             {
                                                                                 try
                                                                                 {
-                                                                                    events.Birthday = DateTime.Parse(date1);
+                                                                                    events.Birthday = DateTime.Parse(birthday);
                                                                                 }
                                                                                 catch (Exception)
                                                                                 {
                                                                                 }
                                                                             }
 
-                                                                            if (date2 != null && date2.ToString() != "")
+                                                                            if (anniversary != null && anniversary.ToString() != "")
                                                                             {
                                                                                 try
                                                                                 {
-                                                                                    events.WeddingAnniversary = DateTime.Parse(date2);
+                                                                                    events.WeddingAnniversary = DateTime.Parse(anniversary);
                                                                                 }
                                                                                 catch (Exception)
                                                                                 {

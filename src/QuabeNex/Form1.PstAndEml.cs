@@ -301,7 +301,7 @@ namespace QuabeNex
             try
             {
                 string sub;
-                string from;
+                string to;
                 string cc;
                 string bcc;
                 string date;
@@ -309,10 +309,10 @@ namespace QuabeNex
                 bodyParser.ExtractBody(message.dxldata, "toplain");
                 // The "to" field fills the To header, with "sendto" as the fallback. The "toplain"
                 // result is discarded.
-                from = bodyParser.ExtractBody(message.dxldata, "to");
-                if (string.IsNullOrEmpty(from))
+                to = bodyParser.ExtractBody(message.dxldata, "to");
+                if (string.IsNullOrEmpty(to))
                 {
-                    from = bodyParser.ExtractBody(message.dxldata, "sendto");
+                    to = bodyParser.ExtractBody(message.dxldata, "sendto");
                 }
                 cc = bodyParser.ExtractBody(message.dxldata, "cc");
                 bcc = bodyParser.ExtractBody(message.dxldata, "bcc");
@@ -323,8 +323,8 @@ namespace QuabeNex
                 {
                     date = bodyParser.ExtractBody(message.dxldata, "DeliveredDate");
                 }
-                string from1;
-                from1 = bodyParser.ExtractBody(message.dxldata, "from");
+                string from;
+                from = bodyParser.ExtractBody(message.dxldata, "from");
 
                 string fileName;
 
@@ -333,15 +333,15 @@ namespace QuabeNex
                 mailmsg.To = new AddressList();
                 // Trim returns a new string, and that result is discarded here, so surrounding
                 // spaces stay in each recipient.
-                from.Trim();
-                if (from != "")
+                to.Trim();
+                if (to != "")
                 {
                     try
                     {
                         // Recipients are separated by ";". An entry like "Name <a@b>" is split at
                         // "<", and ">" is removed from the address part. An entry without "<" is
                         // used whole as the address.
-                        var Recipients = Regex.Split(from, ";");
+                        var Recipients = Regex.Split(to, ";");
                         foreach (var recipient in Recipients)
                         {
                             if (recipient != "")
@@ -353,8 +353,8 @@ namespace QuabeNex
                                 RecLength = SplitRecipients.Length;
                                 if (RecLength == 1)
                                 {
-                                    var inetaddr1 = new MailboxAddress(recipient);
-                                    mailmsg.To.Add(inetaddr1);
+                                    var address = new MailboxAddress(recipient);
+                                    mailmsg.To.Add(address);
                                 }
                                 else
                                 {
@@ -390,13 +390,13 @@ namespace QuabeNex
                 // Unlike "to", the "from", "cc" and "bcc" fields are compared with "" and not
                 // null. A null value throws, which ends up in the outer catch and skips writing
                 // the file.
-                if (from1 != "")
+                if (from != "")
                 {
                     try
                     {
                         mailmsg.From = new AddressList();
-                        from1.Trim();
-                        var Recipients = Regex.Split(from1, ";");
+                        from.Trim();
+                        var Recipients = Regex.Split(from, ";");
                         foreach (var recipient in Recipients)
                         {
                             if (recipient != "")
